@@ -1,5 +1,4 @@
 using PosFastFood.DB.customer;
-using PosFastFood.helper.general;
 using System;
 using System.IO.Compression;
 using System.Linq;

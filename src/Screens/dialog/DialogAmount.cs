@@ -2,7 +2,6 @@ using Firebase.Database;
 using Firebase.Database.Query;
 using PosFastFood.Base;
 using PosFastFood.DB;
-using PosFastFood.Models;
 using PosFastFood.Screens.payLater;
 using PosFastFood.Screens.pos;
 using PosFastFood.Screens.pos.barcode;

@@ -1,10 +1,7 @@
 using Firebase.Database;
 using Firebase.Database.Query;
 using PosFastFood.Base;
-using PosFastFood.Components;
 using PosFastFood.DB;
-using PosFastFood.Interfaces;
-using PosFastFood.Models;
 using PosFastFood.Screens.pos;
 using System;
 using System.IO.Ports;

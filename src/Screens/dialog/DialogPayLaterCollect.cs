@@ -1,9 +1,6 @@
 using PosFastFood.Base;
-using PosFastFood.Components;
 using PosFastFood.DB;
 using PosFastFood.DB.Order;
-using PosFastFood.Interfaces;
-using PosFastFood.Models;
 using PosFastFood.Screens.payLater;
 using PosFastFood.Screens.pos;
 using System;

@@ -4,11 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using PosFastFood.Base;
 using PosFastFood.DB.customer;
-using PosFastFood.DB.customerInfo;
 using System.Linq;
 using PosFastFood.printing.order;
 using System.IO;
-using PosFastFood.DB.orderTables;
 
 namespace PosFastFood.Screens.pos
 {

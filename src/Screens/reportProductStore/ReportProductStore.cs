@@ -60,7 +60,7 @@ namespace PosFastFood.Screens.reportProductStore
         {
             if (!UserSession.isAllowWholeSalePrice())
             {
-                gv_product.Columns["wholeSale_price"].Visible = false;
+                gv_product.Columns["wholesale_price"].Visible = false;
             }
 
             productsCore = productService.getProductsQty();
