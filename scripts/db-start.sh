@@ -1,10 +1,11 @@
 #!/usr/bin/env bash
 # Starts MariaDB on 127.0.0.1:3306 without systemd (when it is not already up), creates the
-# database `pos` and its user, and loads src/DB/schema.sql, which creates only what is missing.
+# database (`pos`, or the name given) and its user, and loads src/DB/schema.sql, which creates only what is missing.
 set -euo pipefail
 here=$(cd "$(dirname "$0")/.." && pwd)
 D=${POS_DB_DIR:-$HOME/.posfastfood/mariadb}
 sock=$D/s.sock
+db=${1:-pos}
 if ! mariadb-admin --socket="$sock" ping >/dev/null 2>&1; then
   if [ ! -d "$D/mysql" ]; then
     mkdir -p "$D"
@@ -19,11 +20,11 @@ if ! mariadb-admin --socket="$sock" ping >/dev/null 2>&1; then
     sleep 1
   done
 fi
-mariadb --socket="$sock" -uroot <<'SQL'
-CREATE DATABASE IF NOT EXISTS pos CHARACTER SET utf8mb4;
+mariadb --socket="$sock" -uroot <<SQL
+CREATE DATABASE IF NOT EXISTS \`$db\` CHARACTER SET utf8mb4;
 CREATE USER IF NOT EXISTS 'pos'@'127.0.0.1' IDENTIFIED BY 'pos';
 CREATE USER IF NOT EXISTS 'pos'@'localhost' IDENTIFIED BY 'pos';
-GRANT ALL ON pos.* TO 'pos'@'127.0.0.1';
-GRANT ALL ON pos.* TO 'pos'@'localhost';
+GRANT ALL ON \`$db\`.* TO 'pos'@'127.0.0.1';
+GRANT ALL ON \`$db\`.* TO 'pos'@'localhost';
 SQL
-mariadb --socket="$sock" -uroot pos <"$here/src/DB/schema.sql"
+mariadb --socket="$sock" -uroot "$db" <"$here/src/DB/schema.sql"

@@ -5,7 +5,6 @@ using PosFastFood.Screens.pos;
 using PosFastFood.Screens.pos.barcode;
 using PosFastFood.Screens.pos.tables;
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -46,8 +45,9 @@ namespace PosFastFood.Screens
         /// </summary>
         internal Form login(string name, string password)
         {
-            if (!helperForm.validData(new List<TextBox> { tb_name, tb_password }))
+            if (name == "" || password == "")
             {
+                helperForm.noDataMessage();
                 return null;
             }
             bool logged;

@@ -1,0 +1,18 @@
+#!/usr/bin/env bash
+# Starts the program: MariaDB (database `pos`, schema loaded when missing), the CUPS PDF printer
+# when CUPS is installed, then PosFastFood under Mono (under xvfb-run where there is no display).
+set -euo pipefail
+here=$(cd "$(dirname "$0")/.." && pwd)
+bash "$here/scripts/db-start.sh" pos
+if command -v cupsd >/dev/null 2>&1; then
+  pgrep -x cupsd >/dev/null || cupsd
+  for _ in $(seq 1 20); do lpstat -r >/dev/null 2>&1 && break; sleep 0.5; done
+  lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -v cups-pdf:/ -E -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd
+fi
+dotnet build "$here/src/PosFastFood.csproj" -c Release -nologo -v q
+cd "$here/src/bin/Release/net48"
+if [ -n "${DISPLAY:-}" ]; then
+  exec env MONO_IOMAP=all mono PosFastFood.exe
+else
+  exec env MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x800x24" mono PosFastFood.exe
+fi

@@ -1,0 +1,144 @@
+using MySql.Data.MySqlClient;
+using PosFastFood.DB.User;
+using PosFastFood.Screens;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace PosFastFood.Tests
+{
+    /// <summary>
+    /// The test database (pos_test, loaded by scripts/db-start.sh pos_test), emptied before each test.
+    /// </summary>
+    static class Db
+    {
+        public const string Connection = "server=127.0.0.1;port=3306;database=pos_test;uid=pos;pwd=pos;charset=utf8mb4;SslMode=None";
+
+        static readonly string[] Tables = { "users", "logs", "shifts", "settings", "categories", "products", "discounts",
+            "expenses", "notes", "orders", "order_products", "pay_later_invoice_collect", "customers", "returns", "suppliers",
+            "invoices", "invoice_payment", "tables", "workers", "worker_loans", "printers" };
+
+        public static void Reset()
+        {
+            Properties.Settings.Default["connection"] = Connection;
+            Exec(string.Join(" ", Tables.Select(t => "TRUNCATE TABLE " + t + ";")) +
+                " INSERT INTO settings (name, printer_name, service_type) VALUES ('Shop', 'PDF', 1);");
+            UserSession.id = 0;
+            UserSession.type = 0;
+            UserSession.logId = 0;
+            UserSession.shiftId = 0;
+        }
+
+        /// <summary>
+        /// Logs in as the program does (the first login registers the admin), so a user, a log and a
+        /// shift are open.
+        /// </summary>
+        public static Form Login(string name = "admin", string password = "1234")
+        {
+            return new LoginScreen().login(name, password);
+        }
+
+        public static void Exec(string sql)
+        {
+            using (var connection = new MySqlConnection(Connection))
+            {
+                connection.Open();
+                new MySqlCommand(sql, connection).ExecuteNonQuery();
+            }
+        }
+
+        public static string Scalar(string sql)
+        {
+            using (var connection = new MySqlConnection(Connection))
+            {
+                connection.Open();
+                return Convert.ToString(new MySqlCommand(sql, connection).ExecuteScalar());
+            }
+        }
+    }
+
+    /// <summary>
+    /// Reaches a screen's controls and handlers as its own events do, and answers its message boxes.
+    /// </summary>
+    static class Ui
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static T Get<T>(object form, string name)
+        {
+            for (var type = form.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetField(name, Any);
+                if (field != null) return (T)field.GetValue(form);
+            }
+            throw new MissingFieldException(form.GetType().Name, name);
+        }
+
+        public static void Type(object form, string control, string text)
+        {
+            Get<Control>(form, control).Text = text;
+        }
+
+        public static string Text(object form, string control)
+        {
+            return Get<Control>(form, control).Text;
+        }
+
+        public static object Call(object form, string method, params object[] args)
+        {
+            var found = form.GetType().GetMethods(Any).First(m => m.Name == method && m.GetParameters().Length == args.Length);
+            try
+            {
+                return found.Invoke(form, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        /// <summary>
+        /// Runs a click handler (sender, EventArgs).
+        /// </summary>
+        public static void Click(object form, string handler)
+        {
+            Call(form, handler, null, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Runs the action, closing each message box it shows; gives their texts.
+        /// </summary>
+        public static List<string> Messages(Action action)
+        {
+            var texts = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    texts.Add((string)box.GetType().GetField("msgbox_text", Any).GetValue(box));
+                    box.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return texts;
+        }
+
+        public static List<List<string>> Rows(object form, string grid)
+        {
+            return Get<DataGridView>(form, grid).Rows.Cast<DataGridViewRow>()
+                .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToList()).ToList();
+        }
+    }
+}
