@@ -4,11 +4,7 @@
 set -euo pipefail
 here=$(cd "$(dirname "$0")/.." && pwd)
 bash "$here/scripts/db-start.sh" pos
-if command -v cupsd >/dev/null 2>&1; then
-  pgrep -x cupsd >/dev/null || cupsd
-  for _ in $(seq 1 20); do lpstat -r >/dev/null 2>&1 && break; sleep 0.5; done
-  lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -v cups-pdf:/ -E -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd
-fi
+bash "$here/scripts/printer-start.sh"
 dotnet build "$here/src/PosFastFood.csproj" -c Release -nologo -v q
 cd "$here/src/bin/Release/net48"
 if [ -n "${DISPLAY:-}" ]; then

@@ -142,3 +142,46 @@ namespace PosFastFood.Tests
         }
     }
 }
+
+namespace PosFastFood.Tests
+{
+    /// <summary>
+    /// What the CUPS PDF printer wrote for the jobs that an action printed, as text.
+    /// </summary>
+    static class Pdf
+    {
+        static readonly string Folder = System.IO.Path.Combine(System.Environment.GetEnvironmentVariable("HOME"), "PDF");
+
+        public static string Printed(System.Action print)
+        {
+            var before = System.IO.Directory.Exists(Folder) ? System.IO.Directory.GetFiles(Folder, "*.pdf") : new string[0];
+            print();
+            for (int i = 0; i < 120; i++)
+            {
+                System.Threading.Thread.Sleep(250);
+                if (!System.IO.Directory.Exists(Folder)) continue;
+                var added = System.IO.Directory.GetFiles(Folder, "*.pdf").Except(before).ToList();
+                if (added.Count == 0) continue;
+                System.Threading.Thread.Sleep(500);
+                return string.Join("\n", added.Select(ToText));
+            }
+            return "";
+        }
+
+        static string ToText(string pdf)
+        {
+            var info = new System.Diagnostics.ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            using (var process = System.Diagnostics.Process.Start(info))
+            {
+                string text = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return text;
+            }
+        }
+    }
+}

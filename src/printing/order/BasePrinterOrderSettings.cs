@@ -42,7 +42,7 @@ namespace PosFastFood.printing.order
         /// </summary>
         public void addProducts(List<Cart> carts)
         {
-            float y = customerHeight + addHeightLine();
+            float y = customerHeight + addHeightLine() + e.Graphics.MeasureString("|", font).Height;
             e.Graphics.DrawLine(Pens.Black, margin, y, widthScreen, y);
             y += fileHeader;
             foreach (Cart cart in carts)

@@ -1,0 +1,81 @@
+using PosFastFood.Base;
+using PosFastFood.DB.customer;
+using PosFastFood.DB.Order;
+using PosFastFood.printing.order;
+using System;
+using Xunit;
+
+namespace PosFastFood.Tests
+{
+    public class ReceiptTests : IDisposable
+    {
+        public ReceiptTests()
+        {
+            Db.Reset();
+            Db.Login();
+        }
+
+        public void Dispose()
+        {
+            Constants.LANGUAGE = "ar";
+            Properties.Settings.Default.language = "ar";
+        }
+
+        static Order DeliveryOrder()
+        {
+            var order = new Order { shift_order_no = 7, order_type = Constants.ORDER_TYPE_DELIVERY, delivery_name = "Ali", sub_total = 130, shipping = 15, discount = 10, deposit = 50, total = 135 };
+            order.customer = new Customer(3, "Sara", "0100", 15, "Maadi", "Nile", "12", "3", "5", "blue door");
+            order.carts.Add(new Cart(1, "Cola", 10, 0, 2, "cold"));
+            order.carts.Add(new Cart(2, "Burger", 55, 0, 2, "no onion"));
+            return order;
+        }
+
+        static void English()
+        {
+            Constants.LANGUAGE = "en";
+            Properties.Settings.Default.language = "en";
+        }
+
+        [Fact]
+        public void AnOrderPrintsItsLinesCustomerAndBalanceAfterTheDeposit()
+        {
+            English();
+            string text = Pdf.Printed(() => Assert.True(OrderPrinter.print(DeliveryOrder())));
+            foreach (var part in new[] { "Order No: 7", "Order Type: Delivery", "delivery: Ali", "Customer Name: Sara", "0100",
+                "Cola", "cold", "Burger", "no onion", "20", "110", "Sub Total: 130", "Shipping: 15", "Discount: 10", "Deposit: 50", "Balance: 85" })
+            {
+                Assert.Contains(part, text);
+            }
+        }
+
+        [Fact]
+        public void TheArabicReceiptTakesTheDepositOffTheTotalToo()
+        {
+            string text = Pdf.Printed(() => Assert.True(OrderPrinter.print(DeliveryOrder())));
+            foreach (var part in new[] { "Sara", "Burger", "110", "130", "85" })
+            {
+                Assert.Contains(part, text);
+            }
+        }
+
+        [Fact]
+        public void ATableReceiptUsesTheTableFooter()
+        {
+            English();
+            var order = new Order { shift_order_no = 3, order_type = Constants.ORDER_TYPE_TABLE, sub_total = 100, service = 12, tax = 14, total = 126 };
+            order.carts.Add(new Cart(1, "Pizza", 50, 0, 2, ""));
+            string text = Pdf.Printed(() => Assert.True(OrderPrinter.print(order, true)));
+            Assert.Contains("Service: 12", text);
+            Assert.Contains("Total: 126", text);
+            Assert.DoesNotContain("Balance", text);
+        }
+
+        [Fact]
+        public void APrinterThatIsNotInstalledGivesAMessage()
+        {
+            Db.Exec("insert into printers (name, type) values ('Kitchen', 2), ('Front', 1)");
+            Assert.Equal("Front", OrderPrinter.printerName());
+            Assert.Equal(new[] { "الطابعة غير موجودة: Front" }, Ui.Messages(() => Assert.False(OrderPrinter.print(DeliveryOrder()))));
+        }
+    }
+}
