@@ -9,7 +9,7 @@ dotnet build "$here/tests/PosFastFood.Tests.csproj" -c Release -nologo -v q
 out=$here/tests/bin/Release/net48
 runner=$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
 status=0
-(cd "$out" && MONO_IOMAP=all xvfb-run -a mono "$runner" PosFastFood.Tests.dll -parallel none -xml "$out/results.xml") || status=$?
+(cd "$out" && MONO_IOMAP=all timeout 1500 xvfb-run -a mono "$runner" PosFastFood.Tests.dll -parallel none -xml "$out/results.xml") || status=$?
 passed=$(grep -o '<assembly [^>]*' "$out/results.xml" | grep -o ' passed="[0-9]*"' | grep -o '[0-9]*')
 failed=$(grep -o '<assembly [^>]*' "$out/results.xml" | grep -o ' failed="[0-9]*"' | grep -o '[0-9]*')
 echo "${passed:-0} passed, ${failed:-0} failed"

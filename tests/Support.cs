@@ -29,6 +29,9 @@ namespace PosFastFood.Tests
             UserSession.type = 0;
             UserSession.logId = 0;
             UserSession.shiftId = 0;
+            Screens.pos.PosScreen.instance = null;
+            Screens.pos.barcode.PosBarCodeScreen.instance = null;
+            Screens.pos.tables.PosTableDetailsScreen.instance = null;
         }
 
         /// <summary>

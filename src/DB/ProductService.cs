@@ -1,5 +1,7 @@
 using MySql.Data.MySqlClient;
+using PosFastFood.Base;
 using PosFastFood.DB.Model;
+using PosFastFood.DB.Order;
 using System.Collections.Generic;
 
 namespace PosFastFood.DB
@@ -34,6 +36,25 @@ namespace PosFastFood.DB
                 new MySqlParameter("@qty", qty), new MySqlParameter("@id", id));
             DBConnection.closeConnection();
             return reader != null;
+        }
+
+        /// <summary>
+        /// Takes the sold quantities off the stock of the products tracked by quantity.
+        /// </summary>
+        public bool takeFromStore(List<Cart> carts)
+        {
+            foreach (Cart cart in carts)
+            {
+                var reader = DBConnection.executeCommand("update products set qty = qty - @qty where id = @id and product_store_type = @type",
+                    new MySqlParameter("@qty", cart.qty), new MySqlParameter("@id", cart.productId),
+                    new MySqlParameter("@type", Constants.PRODUCT_STORE_QTY));
+                DBConnection.closeConnection();
+                if (reader == null)
+                {
+                    return false;
+                }
+            }
+            return true;
         }
     }
 }

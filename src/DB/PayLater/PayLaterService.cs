@@ -11,9 +11,8 @@ namespace PosFastFood.DB.PayLater
         public bool addPayLaterInvocie(int order_id , double cost)
         {
             MySqlDataReader r = DBConnection.executeCommand("insert into pay_later_invoice_collect (order_id,cost) values ('"+order_id.ToString()+"','" + cost.ToString() + "'); ");
-            // An insert alone returns no rows, so Read can only succeed if executeCommand yields
-            // rows.
-            if (r.Read())
+            // An insert alone returns no rows; a reader means the row was written.
+            if (r != null)
             {
                 DBConnection.closeConnection();
                 return true;
