@@ -1,6 +1,7 @@
 using PosFastFood.Screens;
 using PosFastFood.Screens.dialog;
 using PosFastFood.Screens.notes;
+using PosFastFood.Screens.pos;
 using PosFastFood.Screens.reportProductStore;
 using PosFastFood.Screens.reportsLog;
 using PosFastFood.DB.User;
@@ -15,6 +16,8 @@ namespace PosFastFood.Tests
         {
             Db.Reset();
             Db.Login();
+            // no sale screen is waiting for a customer: the customers screen stays open
+            PosScreen.instance = null;
         }
 
         static DataGridViewCellMouseEventArgs Row(int index)
@@ -44,7 +47,7 @@ namespace PosFastFood.Tests
 
             Ui.Call(screen, "gv_customers_CellMouseClick", null, Row(0));
             Assert.Equal("Nile", Ui.Text(screen, "tb_street"));
-            var messages = Ui.Messages(() => Ui.Click(screen, "btn_delete_Click"));
+            var messages = Ui.Shown(() => Ui.Click(screen, "btn_delete_Click"));
             Assert.Equal(new[] { "تم الحذف بنجاح" }, messages);
             Assert.Empty(Ui.Rows(screen, "gv_customers"));
             Assert.Equal("0", Db.Scalar("select count(*) from customers where phone = '0100' and active = 1"));
@@ -57,7 +60,7 @@ namespace PosFastFood.Tests
             Ui.Type(screen, "tb_name", "Sara");
             Ui.Type(screen, "tb_phone", "0100");
             Ui.Type(screen, "tb_shipping", "ten");
-            var messages = Ui.Messages(() => Ui.Click(screen, "btn_add_Click"));
+            var messages = Ui.Shown(() => Ui.Click(screen, "btn_add_Click"));
             Assert.Equal(new[] { "من فضلك قم بادخال الشحن رقم صخيخ" }, messages);
             Assert.Equal("0", Db.Scalar("select count(*) from customers"));
         }
@@ -68,15 +71,15 @@ namespace PosFastFood.Tests
             var notes = new NotesScreen();
             notes.pageType(NotesType.NOTES);
             Ui.Type(notes, "tb_name", "no onion");
-            Ui.Messages(() => Ui.Click(notes, "btn_submit_Click"));
+            Ui.Shown(() => Ui.Click(notes, "btn_submit_Click"));
 
             var addOns = new NotesScreen();
             addOns.pageType(NotesType.ADDITION);
             Ui.Type(addOns, "tb_name", "cheese");
             Ui.Type(addOns, "tb_price", "0");
-            Assert.Equal(new[] { "من فضلك قم بادخال سعر صحيح" }, Ui.Messages(() => Ui.Click(addOns, "btn_submit_Click")));
+            Assert.Equal(new[] { "من فضلك قم بادخال سعر صحيح" }, Ui.Shown(() => Ui.Click(addOns, "btn_submit_Click")));
             Ui.Type(addOns, "tb_price", "5");
-            Ui.Messages(() => Ui.Click(addOns, "btn_submit_Click"));
+            Ui.Shown(() => Ui.Click(addOns, "btn_submit_Click"));
 
             notes.pageType(NotesType.NOTES);
             addOns.pageType(NotesType.ADDITION);
@@ -97,7 +100,7 @@ namespace PosFastFood.Tests
             Assert.Equal("9", Ui.Text(screen, "tb_store"));
             Ui.Type(screen, "tb_price", "6");
             Ui.Type(screen, "tb_store", "20");
-            Assert.Equal(new[] { "تم الحفظ بنجاح" }, Ui.Messages(() => Ui.Click(screen, "btn_update_Click")));
+            Assert.Equal(new[] { "تم الحفظ بنجاح" }, Ui.Shown(() => Ui.Click(screen, "btn_update_Click")));
             Assert.Equal("6 20", Db.Scalar("select concat(price, ' ', qty) from products where barcode = '222'"));
         }
 
@@ -120,10 +123,10 @@ namespace PosFastFood.Tests
             foreach (var wrong in new[] { "1", "77" })
             {
                 Ui.Type(dialog, "tb_password", wrong);
-                Assert.Equal(new[] { "كلمة المرور غير مطابقة" }, Ui.Messages(() => Ui.Click(dialog, "btn_save_Click")));
+                Assert.Equal(new[] { "كلمة المرور غير مطابقة" }, Ui.Shown(() => Ui.Click(dialog, "btn_save_Click")));
             }
             Ui.Type(dialog, "tb_password", "99");
-            Assert.Empty(Ui.Messages(() => Ui.Click(dialog, "btn_save_Click")));
+            Assert.Empty(Ui.Shown(() => Ui.Click(dialog, "btn_save_Click")));
             Assert.True(dialog.IsDisposed);
         }
     }

@@ -98,7 +98,7 @@ namespace PosFastFood.Tests
             var pos = (PosScreen)Db.Login();
             Add(pos, 0);
             Ui.Click(pos, "btn_delivery_Click");
-            Assert.Equal(new[] { "من فضلك قم باختيار العميل" }, Ui.Messages(() => Ui.Click(pos, "btn_save_Click")));
+            Assert.Equal(new[] { "من فضلك قم باختيار العميل" }, Ui.Shown(() => Ui.Click(pos, "btn_save_Click")));
             Assert.Equal("0", Db.Scalar("select count(*) from orders"));
             Assert.Single(Ui.Rows(pos, "gv_cart"));
         }
@@ -112,7 +112,7 @@ namespace PosFastFood.Tests
             Ui.Get<ComboBox>(pos, "cb_discount").SelectedIndex = 1;
             Assert.Equal("12", Ui.Text(pos, "lbl_discount"));
             Assert.Equal("15.12", Ui.Text(pos, "lbl_tax"));
-            Assert.Equal(new[] { "من فضلك قم باختيار الصنف" }, Ui.Messages(() => Ui.Click(pos, "btn_remove_Click")));
+            Assert.Equal(new[] { "من فضلك قم باختيار الصنف" }, Ui.Shown(() => Ui.Click(pos, "btn_remove_Click")));
             Ui.Call(pos, "gv_cart_CellMouseClick", null, Row(1));
             Ui.Click(pos, "btn_remove_Click");
             Assert.Equal("110", Ui.Text(pos, "lbl_sub_total"));

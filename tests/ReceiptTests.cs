@@ -75,7 +75,7 @@ namespace PosFastFood.Tests
         {
             Db.Exec("insert into printers (name, type) values ('Kitchen', 2), ('Front', 1)");
             Assert.Equal("Front", OrderPrinter.printerName());
-            Assert.Equal(new[] { "الطابعة غير موجودة: Front" }, Ui.Messages(() => Assert.False(OrderPrinter.print(DeliveryOrder()))));
+            Assert.Equal(new[] { "الطابعة غير موجودة: Front" }, Ui.Shown(() => Assert.False(OrderPrinter.print(DeliveryOrder()))));
         }
     }
 }

@@ -25,7 +25,7 @@ namespace PosFastFood.Tests
 
             UserSession.id = 0;
             UserSession.shiftId = 0;
-            var messages = Ui.Messages(() => Assert.Null(Db.Login("admin", "wrong")));
+            var messages = Ui.Shown(() => Assert.Null(Db.Login("admin", "wrong")));
             Assert.Equal(new[] { "اسم المستخدم او كلمة المرور غير صحيحة" }, messages);
             Assert.Equal("1", Db.Scalar("select count(*) from users"));
 
@@ -47,7 +47,7 @@ namespace PosFastFood.Tests
         [Fact]
         public void AnEmptyNameOrPasswordIsRefused()
         {
-            var messages = Ui.Messages(() => Assert.Null(new LoginScreen().login("admin", "")));
+            var messages = Ui.Shown(() => Assert.Null(new LoginScreen().login("admin", "")));
             Assert.Equal(new[] { "من فضلك قم بملا البيانات" }, messages);
             Assert.Equal("0", Db.Scalar("select count(*) from users"));
         }

@@ -111,18 +111,22 @@ namespace PosFastFood.Tests
         }
 
         /// <summary>
-        /// Runs the action, closing each message box it shows; gives their texts.
+        /// Runs the action, closing each window it shows: gives the texts of its message boxes
+        /// and the type names of its other forms.
         /// </summary>
-        public static List<string> Messages(Action action)
+        public static List<string> Shown(Action action)
         {
-            var texts = new List<string>();
+            var shown = new List<string>();
+            var before = Application.OpenForms.Cast<Form>().ToList();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Except(before).Where(f => f.Visible).ToList())
                 {
-                    texts.Add((string)box.GetType().GetField("msgbox_text", Any).GetValue(box));
-                    box.Close();
+                    shown.Add(form.GetType().Name == "MessageBoxForm"
+                        ? (string)form.GetType().GetField("msgbox_text", Any).GetValue(form)
+                        : form.GetType().Name);
+                    form.Close();
                 }
             };
             timer.Start();
@@ -135,7 +139,7 @@ namespace PosFastFood.Tests
                 timer.Stop();
                 timer.Dispose();
             }
-            return texts;
+            return shown;
         }
 
         public static List<List<string>> Rows(object form, string grid)

@@ -346,110 +346,53 @@ namespace PosFastFood.Screens.pos
             new DialogPassword(this).ShowDialog();
         }
 
-        private static DataGridView grid(string name, int x, int width, params string[] headers)
+        private Label total(string text, int y)
         {
-            DataGridView grid = new DataGridView();
-            grid.AllowUserToAddRows = false;
-            grid.AllowUserToDeleteRows = false;
-            grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            grid.BackgroundColor = Color.White;
-            grid.Location = new Point(x, 10);
-            grid.MultiSelect = false;
-            grid.Name = name;
-            grid.ReadOnly = true;
-            grid.RowHeadersVisible = false;
-            grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            grid.Size = new Size(width, 560);
-            foreach (string header in headers)
-            {
-                grid.Columns.Add(header, header);
-            }
-            return grid;
-        }
-
-        private Button button(string name, string text, int x, int y, EventHandler click)
-        {
-            Button button = new Button();
-            button.BackColor = Color.FromArgb(41, 128, 185);
-            button.ForeColor = Color.White;
-            button.Location = new Point(x, y);
-            button.Name = name;
-            button.Size = new Size(130, 36);
-            button.Text = text;
-            button.UseVisualStyleBackColor = false;
-            button.Click += click;
-            Controls.Add(button);
-            return button;
-        }
-
-        private Label label(string text, int y)
-        {
-            Label caption = new Label();
-            caption.Location = new Point(1170, y);
-            caption.Size = new Size(100, 22);
-            caption.Text = text;
-            Label value = new Label();
-            value.Location = new Point(1040, y);
-            value.Size = new Size(125, 22);
-            value.Text = "0";
-            Controls.Add(caption);
-            Controls.Add(value);
-            return value;
+            FormBuilder.label(this, text, 1170, y);
+            return FormBuilder.label(this, "0", 1040, y, 125);
         }
 
         private ComboBox comboBox(string name, string text, int y)
         {
-            Label caption = new Label();
-            caption.Location = new Point(1170, y);
-            caption.Size = new Size(100, 22);
-            caption.Text = text;
-            ComboBox comboBox = new ComboBox();
-            comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-            comboBox.Location = new Point(1010, y);
-            comboBox.Name = name;
-            comboBox.Size = new Size(155, 24);
-            Controls.Add(caption);
-            Controls.Add(comboBox);
-            return comboBox;
+            FormBuilder.label(this, text, 1170, y);
+            return FormBuilder.comboBox(this, name, 1010, y);
         }
 
         private void InitializeComponent()
         {
             SuspendLayout();
-            gv_products = grid("gv_products", 10, 420, "#", "الصنف", "السعر");
+            gv_products = FormBuilder.grid(this, "gv_products", 10, 10, 420, 560, "#", "الصنف", "السعر");
             gv_products.CellMouseClick += new DataGridViewCellMouseEventHandler(gv_products_CellMouseClick);
-            gv_cart = grid("gv_cart", 440, 420, "الصنف", "الكمية", "السعر", "ملاحظات");
+            gv_cart = FormBuilder.grid(this, "gv_cart", 440, 10, 420, 560, "الصنف", "الكمية", "السعر", "ملاحظات");
             gv_cart.CellMouseClick += new DataGridViewCellMouseEventHandler(gv_cart_CellMouseClick);
-            Controls.Add(gv_products);
-            Controls.Add(gv_cart);
 
-            button("btn_remove", "حذف الصنف", 440, 580, btn_remove_Click);
-            button("btn_note", "ملاحظة", 580, 580, btn_note_Click);
-            button("btn_take_away", "تيك اواى", 870, 10, btn_take_away_Click);
-            button("btn_delivery", "توصيل", 870, 52, btn_delivery_Click);
-            button("btn_pay_later", "آجل", 870, 94, btn_pay_later_Click);
-            button("btn_customer", "العميل", 870, 136, btn_customer_Click);
-            button("btn_shipping", "التوصيل", 870, 178, btn_shipping_Click);
-            button("btn_deposit", "العربون", 870, 220, btn_deposit_Click);
-            button("btn_save", "حفظ وطباعة", 870, 300, btn_save_Click);
-            button("btn_notes", "الملاحظات", 10, 580, btn_notes_Click);
-            button("btn_additions", "الاضافات", 150, 580, btn_additions_Click);
-            button("btn_orders", "الطلبات", 290, 580, btn_orders_Click);
-            button("btn_pay_later_details", "حسابات الآجل", 10, 622, btn_pay_later_details_Click);
-            button("btn_tables", "الطاولات", 150, 622, btn_tables_Click);
-            button("btn_shift", "الوردية", 290, 622, btn_shift_Click);
-            button("btn_workers", "العمال", 440, 622, btn_workers_Click);
+            FormBuilder.button(this, "btn_remove", "حذف الصنف", 440, 580, btn_remove_Click);
+            FormBuilder.button(this, "btn_note", "ملاحظة", 580, 580, btn_note_Click);
+            FormBuilder.button(this, "btn_take_away", "تيك اواى", 870, 10, btn_take_away_Click);
+            FormBuilder.button(this, "btn_delivery", "توصيل", 870, 52, btn_delivery_Click);
+            FormBuilder.button(this, "btn_pay_later", "آجل", 870, 94, btn_pay_later_Click);
+            FormBuilder.button(this, "btn_customer", "العميل", 870, 136, btn_customer_Click);
+            FormBuilder.button(this, "btn_shipping", "التوصيل", 870, 178, btn_shipping_Click);
+            FormBuilder.button(this, "btn_deposit", "العربون", 870, 220, btn_deposit_Click);
+            FormBuilder.button(this, "btn_save", "حفظ وطباعة", 870, 300, btn_save_Click);
+            FormBuilder.button(this, "btn_notes", "الملاحظات", 10, 580, btn_notes_Click);
+            FormBuilder.button(this, "btn_additions", "الاضافات", 150, 580, btn_additions_Click);
+            FormBuilder.button(this, "btn_orders", "الطلبات", 290, 580, btn_orders_Click);
+            FormBuilder.button(this, "btn_pay_later_details", "حسابات الآجل", 10, 622, btn_pay_later_details_Click);
+            FormBuilder.button(this, "btn_tables", "الطاولات", 150, 622, btn_tables_Click);
+            FormBuilder.button(this, "btn_shift", "الوردية", 290, 622, btn_shift_Click);
+            FormBuilder.button(this, "btn_workers", "العمال", 440, 622, btn_workers_Click);
 
             cb_delivery = comboBox("cb_delivery", "الدليفرى", 10);
             cb_discount = comboBox("cb_discount", "الخصم", 44);
             cb_discount.SelectedIndexChanged += new EventHandler(cb_discount_SelectedIndexChanged);
-            lbl_type = label("نوع الطلب", 90);
-            lbl_sub_total = label("الاجمالى الفرعى", 118);
-            lbl_discount = label("الخصم", 146);
-            lbl_tax = label("الضريبة", 174);
-            lbl_shipping = label("التوصيل", 202);
-            lbl_deposit = label("العربون", 230);
-            lbl_total = label("الاجمالى", 258);
+            lbl_type = total("نوع الطلب", 90);
+            lbl_sub_total = total("الاجمالى الفرعى", 118);
+            lbl_discount = total("الخصم", 146);
+            lbl_tax = total("الضريبة", 174);
+            lbl_shipping = total("التوصيل", 202);
+            lbl_deposit = total("العربون", 230);
+            lbl_total = total("الاجمالى", 258);
             lbl_total.Font = new Font("Segoe UI", 12F, FontStyle.Bold);
 
             customerControl = new CustomerControl();

@@ -1,0 +1,83 @@
+using PosFastFood.Base;
+using PosFastFood.Screens.dialog;
+using PosFastFood.Screens.pos.barcode;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PosFastFood.Tests
+{
+    public class PosBarCodeScreenTests
+    {
+        public PosBarCodeScreenTests()
+        {
+            Db.Reset();
+            Db.Exec("update settings set service_type = 2, store = 1;" +
+                " insert into users (name, password, type) values ('admin', '1234', 1), ('sup', '99', 5);" +
+                " insert into products (name, price, qty, product_store_type, barcode) values ('Shirt', 50, 10, 2, '5901234123457'), ('Socks', 30, 5, 2, '222')");
+        }
+
+        static void Scan(PosBarCodeScreen pos, string barcode)
+        {
+            Ui.Type(pos, "tb_barcode", barcode);
+            Ui.Call(pos, "tb_barcode_KeyPress", null, new KeyPressEventArgs('\r'));
+        }
+
+        [Fact]
+        public void ScannedProductsArePaidWithChangeThenSavedPrintedAndTakenOffTheStock()
+        {
+            var pos = (PosBarCodeScreen)Db.Login();
+            Scan(pos, "5901234123457");
+            Scan(pos, "222");
+            Scan(pos, "5901234123457");
+            Assert.Equal("130", Ui.Text(pos, "lbl_total"));
+
+            var amount = new DialogAmount(pos, 130);
+            Ui.Type(amount, "tb_delivered", "200");
+            Assert.Equal("70", Ui.Text(amount, "lbl_reset"));
+            string printed = Pdf.Printed(() => Ui.Click(amount, "btn_confirm_Click"));
+
+            Assert.Equal("1 130", Db.Scalar("select concat(order_type, ' ', total) from orders"));
+            Assert.Equal("3", Db.Scalar("select sum(qty) from order_products"));
+            Assert.Equal("8 4", Db.Scalar("select group_concat(qty order by id separator ' ') from products"));
+            Assert.Contains("130", printed);
+            Assert.Empty(Ui.Rows(pos, "gv_cart"));
+        }
+
+        [Fact]
+        public void AnUnknownBarcodeAddsNothing()
+        {
+            var pos = (PosBarCodeScreen)Db.Login();
+            Assert.Equal(new[] { "الباركود غير موجود" }, Ui.Shown(() => Scan(pos, "999")));
+            Assert.Empty(Ui.Rows(pos, "gv_cart"));
+        }
+
+        [Fact]
+        public void LinesChangeQuantityAndGo()
+        {
+            var pos = (PosBarCodeScreen)Db.Login();
+            Scan(pos, "222");
+            Assert.Equal(new[] { "من فضلك قم باختيار الصنف" }, Ui.Shown(() => Ui.Click(pos, "btn_plus_Click")));
+            Ui.Call(pos, "gv_cart_CellMouseClick", null, new DataGridViewCellMouseEventArgs(0, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+            Ui.Click(pos, "btn_plus_Click");
+            Assert.Equal("60", Ui.Text(pos, "lbl_total"));
+            Ui.Click(pos, "btn_minus_Click");
+            Ui.Click(pos, "btn_minus_Click");
+            Assert.Empty(Ui.Rows(pos, "gv_cart"));
+        }
+
+        [Fact]
+        public void TheSupervisorPasswordOpensWhatTheScreenAskedFor()
+        {
+            var pos = (PosBarCodeScreen)Db.Login();
+            var screens = new[] { (Constants.WHOLE_SALE_PRICE, "ReportProductStore"), (Constants.WORKERS, "WorkersScreen"),
+                (Constants.SUPPLIERS, "SuppliersScreen"), (Constants.SHIFT_SUMMARY, "ShiftSummaryScreen") };
+            foreach (var (asked, screen) in screens)
+            {
+                pos.dialog_passowrd_type = asked;
+                var dialog = new DialogPassword(pos);
+                Ui.Type(dialog, "tb_password", "99");
+                Assert.Equal(new[] { screen }, Ui.Shown(() => Ui.Click(dialog, "btn_save_Click")));
+            }
+        }
+    }
+}
