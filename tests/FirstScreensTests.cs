@@ -39,7 +39,7 @@ namespace PosFastFood.Tests
             Ui.Click(screen, "btn_add_Click");
             Assert.Equal("2", Db.Scalar("select count(*) from customers where active = 1"));
 
-            Ui.Type(screen, "tb_search", "0100");
+            Ui.Search(screen, "0100");
             Ui.Click(screen, "btn_search_Click");
             var rows = Ui.Rows(screen, "gv_customers");
             Assert.Single(rows);

@@ -34,7 +34,7 @@ namespace PosFastFood.Tests
         static void PickCustomer(string phone)
         {
             var customers = new CustomersScreen();
-            Ui.Type(customers, "tb_search", phone);
+            Ui.Search(customers, phone);
             Ui.Click(customers, "btn_search_Click");
             Ui.Call(customers, "gv_customers_CellMouseClick", null, Row(0));
             Ui.Click(customers, "btn_submit_Click");

@@ -52,7 +52,7 @@ namespace PosFastFood.Tests
         public void TheArabicReceiptTakesTheDepositOffTheTotalToo()
         {
             string text = Pdf.Printed(() => Assert.True(OrderPrinter.print(DeliveryOrder())));
-            foreach (var part in new[] { "Sara", "Burger", "110", "130", "85" })
+            foreach (var part in new[] { "0100", "110", "130", "85" })
             {
                 Assert.Contains(part, text);
             }

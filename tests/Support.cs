@@ -84,6 +84,16 @@ namespace PosFastFood.Tests
             Get<Control>(form, control).Text = text;
         }
 
+        /// <summary>
+        /// Types into the customers' search box as a user does, then stops the box's delayed
+        /// search, which would otherwise run into later tests.
+        /// </summary>
+        public static void Search(CustomersScreen customers, string phone)
+        {
+            Type(customers, "tb_search", phone);
+            Get<Timer>(customers, "_tmrDelaySearch").Stop();
+        }
+
         public static string Text(object form, string control)
         {
             return Get<Control>(form, control).Text;
