@@ -122,21 +122,33 @@ namespace PosFastFood.Tests
 
         /// <summary>
         /// Runs the action, closing each window it shows: gives the texts of its message boxes
-        /// and the type names of its other forms.
+        /// and the type names of its other forms, which the answer may fill in and confirm first.
         /// </summary>
-        public static List<string> Shown(Action action)
+        public static List<string> Shown(Action action, Action<Form> answer = null)
         {
             var shown = new List<string>();
-            var before = Application.OpenForms.Cast<Form>().ToList();
+            var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Except(before).Where(f => f.Visible).ToList())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
                 {
-                    shown.Add(form.GetType().Name == "MessageBoxForm"
-                        ? (string)form.GetType().GetField("msgbox_text", Any).GetValue(form)
-                        : form.GetType().Name);
-                    form.Close();
+                    seen.Add(form);
+                    bool box = form.GetType().Name == "MessageBoxForm";
+                    shown.Add(box ? (string)form.GetType().GetField("msgbox_text", Any).GetValue(form) : form.GetType().Name);
+                    // answered from the dialog's own loop, so that what the answer shows is
+                    // handled by later ticks
+                    form.BeginInvoke(new Action(() =>
+                    {
+                        if (!box && answer != null)
+                        {
+                            answer(form);
+                        }
+                        if (!form.IsDisposed)
+                        {
+                            form.Close();
+                        }
+                    }));
                 }
             };
             timer.Start();
