@@ -317,14 +317,17 @@ namespace PosFastFood.DB.report
         {
             PosFastFood.DB.Report.SystemCount systemCount = new PosFastFood.DB.Report.SystemCount();
             // Only active products of store type 2 with positive stock count toward the totals.
-            // SUM over no rows gives NULL, which GetDouble does not accept.
+            // SUM over no rows gives NULL, which leaves both totals at 0.
             MySqlDataReader mySqlDataReader = DBConnection.executeCommand("SELECT SUM(products.price * products.qty) as products_price , SUM(products.Wholesale_price * products.qty) as products_wholesale_price FROM products WHERE products.product_store_type = 2 AND products.qty > 0 AND active = 1;");
             if(mySqlDataReader != null)
             {
                 if(mySqlDataReader.Read())
                 {
-                    systemCount.products_price = mySqlDataReader.GetDouble("products_price");
-                    systemCount.products_wholesale_price = mySqlDataReader.GetDouble("products_wholesale_price");
+                    if (!mySqlDataReader.IsDBNull(mySqlDataReader.GetOrdinal("products_price")))
+                    {
+                        systemCount.products_price = mySqlDataReader.GetDouble("products_price");
+                        systemCount.products_wholesale_price = mySqlDataReader.GetDouble("products_wholesale_price");
+                    }
                     DBConnection.closeConnection();
                     return systemCount;
                 }
