@@ -56,5 +56,44 @@ namespace PosFastFood.DB
             }
             return true;
         }
+
+        private static MySqlParameter[] parameters(Product product)
+        {
+            return new MySqlParameter[] {
+                new MySqlParameter("@name", product.name), new MySqlParameter("@price", product.price),
+                new MySqlParameter("@wholesale_price", product.whole_sale_price), new MySqlParameter("@category_id", product.category_id),
+                new MySqlParameter("@product_store_type", product.productStoreType), new MySqlParameter("@qty", product.qty),
+                new MySqlParameter("@barcode", product.barcode), new MySqlParameter("@expire_date", product.expire_date),
+                new MySqlParameter("@id", product.id) };
+        }
+
+        /// <summary>
+        /// Gives the product with its new id, or -1 when it was not saved.
+        /// </summary>
+        public Product addProduct(Product product)
+        {
+            var reader = DBConnection.executeCommand("insert into products (name, price, wholesale_price, category_id, product_store_type, qty, barcode, expire_date)" +
+                " values (@name, @price, @wholesale_price, @category_id, @product_store_type, @qty, @barcode, @expire_date); select last_insert_id() as id",
+                parameters(product));
+            product.id = reader != null && reader.Read() ? reader.GetInt32("id") : -1;
+            DBConnection.closeConnection();
+            return product;
+        }
+
+        public bool updateProduct(Product product)
+        {
+            var reader = DBConnection.executeCommand("update products set name = @name, price = @price, wholesale_price = @wholesale_price," +
+                " category_id = @category_id, product_store_type = @product_store_type, qty = @qty, barcode = @barcode, expire_date = @expire_date where id = @id",
+                parameters(product));
+            DBConnection.closeConnection();
+            return reader != null;
+        }
+
+        public bool deleteProduct(int id)
+        {
+            var reader = DBConnection.executeCommand("update products set active = 0 where id = @id", new MySqlParameter("@id", id));
+            DBConnection.closeConnection();
+            return reader != null;
+        }
     }
 }

@@ -26,30 +26,47 @@ namespace PosFastFood.printing.order
         }
 
         /// <summary>
-        /// False, with a message, when the printer is not installed.
+        /// False when the printer is not installed.
         /// </summary>
         public static bool print(Order order, bool table = false)
         {
-            string name = printerName();
-            if (!PrinterSettings.InstalledPrinters.Cast<string>().Contains(name))
+            PrintDocument document = printDocument("order " + order.shift_order_no);
+            if (document == null)
             {
-                MessageBox.Show("الطابعة غير موجودة: " + name);
                 return false;
             }
-            PrintDocument document = new PrintDocument();
-            document.PrinterSettings.PrinterName = name;
-            document.DocumentName = "order " + order.shift_order_no;
             document.PrintPage += (sender, e) => draw(e, order, table);
             document.Print();
             return true;
         }
 
-        public static void draw(PrintPageEventArgs e, Order order, bool table)
+        /// <summary>
+        /// A document for the orders printer; null, with a message, when that printer is not
+        /// installed.
+        /// </summary>
+        public static PrintDocument printDocument(string documentName)
         {
+            string name = printerName();
+            if (!PrinterSettings.InstalledPrinters.Cast<string>().Contains(name))
+            {
+                MessageBox.Show("الطابعة غير موجودة: " + name);
+                return null;
+            }
+            PrintDocument document = new PrintDocument();
+            document.PrinterSettings.PrinterName = name;
+            document.DocumentName = documentName;
             // Under Mono text is placed in points while lines and images follow the page unit:
-            // points scaled to 1/100 inch put both on one scale.
-            e.Graphics.PageUnit = GraphicsUnit.Point;
-            e.Graphics.ScaleTransform(0.72f, 0.72f);
+            // points scaled to 1/100 inch put both on one scale for what is drawn after this.
+            document.PrintPage += (sender, e) =>
+            {
+                e.Graphics.PageUnit = GraphicsUnit.Point;
+                e.Graphics.ScaleTransform(0.72f, 0.72f);
+            };
+            return document;
+        }
+
+        private static void draw(PrintPageEventArgs e, Order order, bool table)
+        {
             IPrinterOrderSetting layout = Constants.LANGUAGE == Constants.LANGUAGE_AR
                 ? (IPrinterOrderSetting)new PrinterSettingsOrderAR(e)
                 : new PrinterSettingsOrder(e);
