@@ -101,7 +101,11 @@ namespace PosFastFood.Tests
 
         public static object Call(object form, string method, params object[] args)
         {
-            var found = form.GetType().GetMethods(Any).First(m => m.Name == method && m.GetParameters().Length == args.Length);
+            MethodInfo found = null;
+            for (var type = form.GetType(); found == null; type = type.BaseType)
+            {
+                found = type.GetMethods(Any).FirstOrDefault(m => m.Name == method && m.GetParameters().Length == args.Length);
+            }
             try
             {
                 return found.Invoke(form, args);

@@ -231,8 +231,8 @@ namespace PosFastFood.DB.report
         public List<Cart> getShiftOrderProducts(String startDate , String startTime , String endDate , String endTime , int shiftId , int category_id)
         {
             List<Cart> products = new List<Cart>();
-            // The trailing AND expects at least one date or shift filter after it. With no dates
-            // and shiftId = -1, the WHERE ends in "AND" and later in "AND products...".
+            // The trailing AND is followed by the date and shift filters, or by TRUE when there
+            // are none, so "AND products..." can still follow.
             String mySql = "SELECT orders.id,orders.shift_id,orders.created_at,order_products.product_id , order_products.notes , products.name,SUM(order_products.qty) as qty ,SUM(order_products.product_price * order_products.qty) as product_price, SUM(orders.discount) as discount ,  SUM(order_products.product_price * order_products.qty) - SUM(order_products.product_wholesale_price * order_products.qty) as product_profit FROM orders join order_products ON orders.id = order_products.order_id JOIN products on order_products.product_id = products.id where orders.order_status != '"+ Constants.ORDER_STATUS_CANCEL +"' AND ";
 
             if (startDate != "")
@@ -267,6 +267,10 @@ namespace PosFastFood.DB.report
             if (shiftId != -1)
             {
                 mySql += " orders.shift_id = '" + shiftId + "' ";
+            }
+            if (startDate == "" && endDate == "" && shiftId == -1)
+            {
+                mySql += "TRUE ";
             }
             if(category_id != -1)
             {

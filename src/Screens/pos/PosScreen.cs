@@ -7,6 +7,7 @@ using PosFastFood.DB.Order;
 using PosFastFood.DB.PayLater;
 using PosFastFood.DB.User;
 using PosFastFood.printing.order;
+using PosFastFood.Screens.admin;
 using PosFastFood.Screens.dialog;
 using PosFastFood.Screens.notes;
 using PosFastFood.Screens.notes.add;
@@ -382,6 +383,7 @@ namespace PosFastFood.Screens.pos
             FormBuilder.button(this, "btn_tables", "الطاولات", 150, 622, btn_tables_Click);
             FormBuilder.button(this, "btn_shift", "الوردية", 290, 622, btn_shift_Click);
             FormBuilder.button(this, "btn_workers", "العمال", 440, 622, btn_workers_Click);
+            AdminButtons.add(this, 580, 622);
 
             cb_delivery = comboBox("cb_delivery", "الدليفرى", 10);
             cb_discount = comboBox("cb_discount", "الخصم", 44);

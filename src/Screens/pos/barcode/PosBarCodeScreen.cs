@@ -6,6 +6,7 @@ using PosFastFood.DB.Model;
 using PosFastFood.DB.Order;
 using PosFastFood.DB.User;
 using PosFastFood.printing.order;
+using PosFastFood.Screens.admin;
 using PosFastFood.Screens.dialog;
 using PosFastFood.Screens.orders;
 using PosFastFood.Screens.products;
@@ -308,6 +309,7 @@ namespace PosFastFood.Screens.pos.barcode
             btn_suppliers = FormBuilder.button(this, "btn_suppliers", "الموردين", 570, 622, btn_suppliers_Click);
             btn_suppliers.Visible = LicenceValidation.allowSuppliers;
             FormBuilder.button(this, "btn_shift", "الوردية", 710, 622, btn_shift_Click);
+            AdminButtons.add(this, 430, 580);
 
             lbl_sub_total = total("الاجمالى الفرعى", 20);
             lbl_tax = total("الضريبة", 48);
