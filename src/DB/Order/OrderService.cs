@@ -43,6 +43,23 @@ namespace PosFastFood.DB.Order
         }
 
         /// <summary>
+        /// Saves the order with its lines and takes the sold quantities off the stock when the
+        /// store is on; false when the order or its lines were not saved.
+        /// </summary>
+        public Boolean saveOrder(Order order)
+        {
+            if (createOrder(order).id < 0 || !createOrderProducts(order.id, order.carts))
+            {
+                return false;
+            }
+            if (UserSession.isAllowStore())
+            {
+                new ProductService().takeFromStore(order.carts);
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Overwrites the type, amounts, status and customer. Discount is changed only through
         /// updateDiscount.
         /// </summary>

@@ -268,15 +268,10 @@ namespace PosFastFood.Screens.pos
                 return;
             }
             calculate();
-            order = orderService.createOrder(order);
-            if (order.id < 0 || !orderService.createOrderProducts(order.id, order.carts))
+            if (!orderService.saveOrder(order))
             {
                 helperForm.erorrMessageTryAgain();
                 return;
-            }
-            if (UserSession.isAllowStore())
-            {
-                productService.takeFromStore(order.carts);
             }
             if (orderType == Constants.ORDER_TYPE_PAY_LATER && deposit > 0)
             {

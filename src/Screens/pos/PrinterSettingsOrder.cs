@@ -332,7 +332,7 @@ namespace PosFastFood.Screens.pos
             // the heights of everything above it.
             addInvoiceFooter(productsHeight + fontSubTotal.Height + fontDelivery.Height + fontDiscount.Height + fontTax.Height + fontDeposit.Height + fontTotal.Height + heightLine);
             addQrCode(productsHeight + fontSubTotal.Height + fontDelivery.Height + fontDiscount.Height + fontTax.Height + fontDeposit.Height + fontTotal.Height + fontFooter.Height + fontPhones.Height + heightLine);
-            addPowerBy(productsHeight + fontSubTotal.Height + fontDelivery.Height + fontDiscount.Height + fontTax.Height + fontDeposit.Height + fontTotal.Height + fontFooter.Height + fontPhones.Height + fontQrCode.Height + heightLine);
+            addPowerBy(productsHeight + fontSubTotal.Height + fontDelivery.Height + fontDiscount.Height + fontTax.Height + fontDeposit.Height + fontTotal.Height + fontFooter.Height + fontPhones.Height + fontBarCode.Height + heightLine);
         }
         /// <summary>
         /// Table variant: the rows are right-aligned by subtracting their measured width from the

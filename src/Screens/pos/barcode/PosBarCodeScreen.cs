@@ -226,15 +226,10 @@ namespace PosFastFood.Screens.pos.barcode
                 order.takeAway();
             }
             calculate();
-            order = orderService.createOrder(order);
-            if (order.id < 0 || !orderService.createOrderProducts(order.id, order.carts))
+            if (!orderService.saveOrder(order))
             {
                 helperForm.erorrMessageTryAgain();
                 return;
-            }
-            if (UserSession.isAllowStore())
-            {
-                productService.takeFromStore(order.carts);
             }
             order.customer = customer ?? new Customer();
             OrderPrinter.print(order);
