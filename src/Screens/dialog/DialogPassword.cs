@@ -57,10 +57,10 @@ namespace PosFastFood.Screens.dialog
    
             if (authService.checkAdminOrSupervisor(this.tb_password.Text.ToString()))
             {
-                // The dialog is closed and disposed before any follow-up screen opens, so it is no
-                // longer shown while that screen runs modally.
-                Close();
-                this.Dispose();
+                // The dialog is hidden before any follow-up screen opens, so it is no longer shown
+                // while that screen runs modally, and closed after it (a modal screen opened from a
+                // closed dialog ends at once under Mono).
+                Hide();
                 if (page is PosTableDetailsScreen)
                 {
                     (page as PosTableDetailsScreen).allowAdmin();
@@ -123,6 +123,8 @@ namespace PosFastFood.Screens.dialog
                 {
                     (page as ShiftSummaryScreen).showProfit();
                 }
+                Close();
+                this.Dispose();
                 return;
             }
             else

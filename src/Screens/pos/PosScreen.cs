@@ -334,6 +334,11 @@ namespace PosFastFood.Screens.pos
         {
             dialog_passowrd_type = Constants.SHIFT_SUMMARY;
             new DialogPassword(this).ShowDialog();
+            // a closed shift went back to the login: this screen goes too
+            if (!UserSession.isLoggin())
+            {
+                Close();
+            }
         }
 
         private void btn_workers_Click(object sender, EventArgs e)

@@ -11,7 +11,6 @@ using PosFastFood.Screens.reportsLog;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 
 namespace PosFastFood.Screens.reportsShift
@@ -148,13 +147,14 @@ namespace PosFastFood.Screens.reportsShift
             return true;
         }
 
+        /// <summary>
+        /// Back to the login; the main screen closes once this summary has.
+        /// </summary>
         private void btn_close_shift_Click(object sender, EventArgs e)
         {
-            List<Form> open = Application.OpenForms.Cast<Form>().ToList();
             if (closeShift())
             {
                 helperForm.openForm(this, new LoginScreen(), true);
-                open.ForEach(form => form.Close());
             }
         }
 

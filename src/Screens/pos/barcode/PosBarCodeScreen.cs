@@ -243,6 +243,11 @@ namespace PosFastFood.Screens.pos.barcode
         {
             dialog_passowrd_type = type;
             new DialogPassword(this).ShowDialog();
+            // a closed shift went back to the login: this screen goes too
+            if (!UserSession.isLoggin())
+            {
+                Close();
+            }
         }
 
         private void btn_wholesale_Click(object sender, EventArgs e)

@@ -100,6 +100,11 @@ namespace PosFastFood.Screens.pos.tables
         {
             dialog_passowrd_type = Constants.SHIFT_SUMMARY;
             new DialogPassword(this).ShowDialog();
+            // a closed shift went back to the login: this screen goes too
+            if (!DB.User.UserSession.isLoggin())
+            {
+                Close();
+            }
         }
 
         private void btn_workers_Click(object sender, EventArgs e)
