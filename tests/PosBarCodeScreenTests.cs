@@ -1,6 +1,7 @@
 using PosFastFood.Base;
 using PosFastFood.Screens.dialog;
 using PosFastFood.Screens.pos.barcode;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Xunit;
 
@@ -69,14 +70,22 @@ namespace PosFastFood.Tests
         public void TheSupervisorPasswordOpensWhatTheScreenAskedFor()
         {
             var pos = (PosBarCodeScreen)Db.Login();
-            var screens = new[] { (Constants.WHOLE_SALE_PRICE, "ReportProductStore"), (Constants.WORKERS, "WorkersScreen"),
-                (Constants.SUPPLIERS, "SuppliersScreen"), (Constants.SHIFT_SUMMARY, "ShiftSummaryScreen") };
-            foreach (var (asked, screen) in screens)
+            var screens = new[] { ("btn_wholesale_Click", "ReportProductStore"), ("btn_workers_Click", "WorkersScreen"),
+                ("btn_suppliers_Click", "SuppliersScreen"), ("btn_shift_Click", "ShiftSummaryScreen") };
+            foreach (var (button, screen) in screens)
             {
-                pos.dialog_passowrd_type = asked;
-                var dialog = new DialogPassword(pos);
-                Ui.Type(dialog, "tb_password", "99");
-                Assert.Equal(new[] { screen }, Ui.Shown(() => Ui.Click(dialog, "btn_save_Click")));
+                var answered = new List<string>();
+                Ui.Shown(() => Ui.Click(pos, button), shown =>
+                {
+                    answered.Add(shown.GetType().Name);
+                    if (shown is DialogPassword)
+                    {
+                        Ui.Type(shown, "tb_password", "99");
+                        Ui.Click(shown, "btn_save_Click");
+                    }
+                });
+                // the screen opened stays open until it is answered
+                Assert.Equal(new[] { "DialogPassword", screen }, answered);
             }
         }
     }
