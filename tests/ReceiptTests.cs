@@ -41,8 +41,8 @@ namespace PosFastFood.Tests
         {
             English();
             string text = Pdf.Printed(() => Assert.True(OrderPrinter.print(DeliveryOrder())));
-            foreach (var part in new[] { "Order No: 7", "Order Type: Delivery", "delivery: Ali", "Customer Name: Sara", "0100",
-                "Cola", "cold", "Burger", "no onion", "20", "110", "Sub Total: 130", "Shipping: 15", "Discount: 10", "Deposit: 50", "Balance: 85" })
+            foreach (var part in new[] { "OrderNo:7", "OrderType:Delivery", "delivery:Ali", "CustomerName:Sara", "0100",
+                "Cola", "x2", "-cold", "Burger", "-noonion", "110", "SubTotal:130", "Shipping:15", "Discount:10", "Deposit:50", "Balance:85" })
             {
                 Assert.Contains(part, text);
             }
@@ -51,11 +51,14 @@ namespace PosFastFood.Tests
         [Fact]
         public void TheArabicReceiptTakesTheDepositOffTheTotalToo()
         {
-            string text = Pdf.Printed(() => Assert.True(OrderPrinter.print(DeliveryOrder())));
-            foreach (var part in new[] { "0100", "110", "130", "85" })
+            var order = DeliveryOrder();
+            order.total = 137.5;
+            string text = Pdf.Printed(() => Assert.True(OrderPrinter.print(order)));
+            foreach (var part in new[] { "0100", "110", "130", "87.5" })
             {
                 Assert.Contains(part, text);
             }
+            Assert.DoesNotContain("137.5", text);
         }
 
         [Fact]
@@ -65,8 +68,8 @@ namespace PosFastFood.Tests
             var order = new Order { shift_order_no = 3, order_type = Constants.ORDER_TYPE_TABLE, sub_total = 100, service = 12, tax = 14, total = 126 };
             order.carts.Add(new Cart(1, "Pizza", 50, 0, 2, ""));
             string text = Pdf.Printed(() => Assert.True(OrderPrinter.print(order, true)));
-            Assert.Contains("Service: 12", text);
-            Assert.Contains("Total: 126", text);
+            Assert.Contains("Service:12", text);
+            Assert.Contains("Total:126", text);
             Assert.DoesNotContain("Balance", text);
         }
 

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace PosFastFood.Tests
@@ -179,7 +180,8 @@ namespace PosFastFood.Tests
 namespace PosFastFood.Tests
 {
     /// <summary>
-    /// What the CUPS PDF printer wrote for the jobs that an action printed, as text.
+    /// What the CUPS PDF printer wrote for the jobs that an action printed, as text without
+    /// white space (text taken from a right-to-left page breaks words at random).
     /// </summary>
     static class Pdf
     {
@@ -196,7 +198,7 @@ namespace PosFastFood.Tests
                 var added = System.IO.Directory.GetFiles(Folder, "*.pdf").Except(before).ToList();
                 if (added.Count == 0) continue;
                 System.Threading.Thread.Sleep(500);
-                return string.Join("\n", added.Select(ToText));
+                return Regex.Replace(string.Join("", added.Select(ToText)), @"\s", "");
             }
             return "";
         }

@@ -112,7 +112,7 @@ namespace PosFastFood.Tests
             string printed = Pdf.Printed(() => Ui.Click(table, "btn_finish_Click"));
             Assert.Equal("3 115 11.5 16.1 142.6", Db.Scalar("select concat(order_status, ' ', sub_total, ' ', service, ' ', tax, ' ', total) from orders"));
             Assert.Equal(new[] { "متاحة", "متاحة" }, Ui.Rows(new PosTableListScreen(), "gv_tables").ConvertAll(r => r[2]));
-            Assert.Contains("11.5", printed);
+            Assert.Contains("142.6", printed);
             Assert.Equal("0", Ui.Text(Open(1), "lbl_total"));
         }
     }
