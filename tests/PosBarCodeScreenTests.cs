@@ -32,16 +32,26 @@ namespace PosFastFood.Tests
             Scan(pos, "5901234123457");
             Assert.Equal("130", Ui.Text(pos, "lbl_total"));
 
-            var amount = new DialogAmount(pos, 130);
-            Ui.Type(amount, "tb_delivered", "200");
-            Assert.Equal("70", Ui.Text(amount, "lbl_reset"));
-            string printed = Pdf.Printed(() => Ui.Click(amount, "btn_confirm_Click"));
+            string change = "";
+            string printed = Pdf.Printed(() => Ui.Shown(() => Ui.Click(pos, "btn_pay_Click"), amount =>
+            {
+                Ui.Type(amount, "tb_delivered", "200");
+                change = Ui.Text(amount, "lbl_reset");
+                Ui.Click(amount, "btn_confirm_Click");
+            }));
+            Assert.Equal("70", change);
 
             Assert.Equal("1 130", Db.Scalar("select concat(order_type, ' ', total) from orders"));
             Assert.Equal("3", Db.Scalar("select sum(qty) from order_products"));
             Assert.Equal("8 4", Db.Scalar("select group_concat(qty order by id separator ' ') from products"));
             Assert.Contains("130", printed);
             Assert.Empty(Ui.Rows(pos, "gv_cart"));
+
+            Db.Exec("insert into printers (name, type) values ('Front', 1)");
+            Scan(pos, "222");
+            Assert.Equal(new[] { "DialogAmount", "الطابعة غير موجودة: Front" },
+                Ui.Shown(() => Ui.Click(pos, "btn_pay_Click"), amount => Ui.Click(amount, "btn_confirm_Click")));
+            Assert.Equal("2", Db.Scalar("select count(*) from orders"));
         }
 
         [Fact]

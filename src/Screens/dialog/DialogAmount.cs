@@ -43,10 +43,12 @@ namespace PosFastFood.Screens.dialog
         {
             if (form is PosBarCodeScreen)
             {
-                // The dialog is closed and disposed before the owner goes on to create the order.
+                // The dialog is hidden while the owner creates the order and closed after it (a
+                // message shown from a closed dialog ends at once under Mono).
+                Hide();
+                (form as PosBarCodeScreen).createOrderAfterConfirm(sender, e);
                 Close();
                 this.Dispose();
-                (form as PosBarCodeScreen).createOrderAfterConfirm(sender, e);
             }
 
         }
