@@ -50,6 +50,16 @@ namespace PosFastFood.Tests
             Assert.Equal("1:2:55,2:1:10", Db.Scalar("select group_concat(product_id, ':', qty, ':', product_price order by id) from order_products"));
             Assert.Contains("120", printed);
             Assert.Empty(Ui.Rows(pos, "gv_cart"));
+
+            Assert.Contains("AddProductScreen", Ui.Shown(() => Ui.Click(pos, "btn_products_Click"), products =>
+            {
+                Ui.Type(products, "tb_name", "Fries");
+                Ui.Type(products, "tb_price", "20");
+                Ui.Click(products, "btn_add_Click");
+            }));
+            Assert.Equal(new[] { "Burger", "Cola", "Fries" }, Ui.Rows(pos, "gv_products").ConvertAll(row => row[1]));
+            Add(pos, 2);
+            Assert.Equal("Fries", Ui.Rows(pos, "gv_cart")[0][0]);
         }
 
         [Fact]

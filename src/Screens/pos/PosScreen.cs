@@ -14,6 +14,7 @@ using PosFastFood.Screens.notes.add;
 using PosFastFood.Screens.orders;
 using PosFastFood.Screens.payLater;
 using PosFastFood.Screens.pos.tables;
+using PosFastFood.Screens.products;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -64,22 +65,23 @@ namespace PosFastFood.Screens.pos
             FormClosed += (sender, e) => instance = null;
             Load += (sender, e) => { gv_products.ClearSelection(); gv_cart.ClearSelection(); };
             loadProducts();
-            calculate();
-        }
-
-        private void loadProducts()
-        {
-            products = productService.getProductsQty();
-            foreach (Product product in products)
-            {
-                gv_products.Rows.Add(product.id, product.name, product.price);
-            }
             deliveries = new AuthService().getUsers(Constants.USER_TYPE_DELIVERY);
             cb_delivery.Items.Add("");
             deliveries.ForEach(delivery => cb_delivery.Items.Add(delivery.name));
             discounts = new DiscountService().getDiscounts();
             cb_discount.Items.Add("");
             discounts.ForEach(discount => cb_discount.Items.Add(discount.name + " " + discount.amount + "%"));
+            calculate();
+        }
+
+        private void loadProducts()
+        {
+            products = productService.getProductsQty();
+            gv_products.Rows.Clear();
+            foreach (Product product in products)
+            {
+                gv_products.Rows.Add(product.id, product.name, product.price);
+            }
         }
 
         private void gv_products_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -320,6 +322,12 @@ namespace PosFastFood.Screens.pos
             new OrdersScreen().ShowDialog();
         }
 
+        private void btn_products_Click(object sender, EventArgs e)
+        {
+            new AddProductScreen().ShowDialog();
+            loadProducts();
+        }
+
         private void btn_pay_later_details_Click(object sender, EventArgs e)
         {
             new PayLaterDetailsScreen().ShowDialog();
@@ -369,6 +377,7 @@ namespace PosFastFood.Screens.pos
 
             FormBuilder.button(this, "btn_remove", "حذف الصنف", 440, 580, btn_remove_Click);
             FormBuilder.button(this, "btn_note", "ملاحظة", 580, 580, btn_note_Click);
+            FormBuilder.button(this, "btn_products", "الاصناف", 720, 580, btn_products_Click);
             FormBuilder.button(this, "btn_take_away", "تيك اواى", 870, 10, btn_take_away_Click);
             FormBuilder.button(this, "btn_delivery", "توصيل", 870, 52, btn_delivery_Click);
             FormBuilder.button(this, "btn_pay_later", "آجل", 870, 94, btn_pay_later_Click);
