@@ -18,7 +18,7 @@ namespace PosFastFood.Tests
         public void Dispose()
         {
             Constants.LANGUAGE = "ar";
-            Properties.Settings.Default.language = "ar";
+            Properties.Settings.Default["language"] = "ar";
         }
 
         static Order DeliveryOrder()
@@ -33,7 +33,7 @@ namespace PosFastFood.Tests
         static void English()
         {
             Constants.LANGUAGE = "en";
-            Properties.Settings.Default.language = "en";
+            Properties.Settings.Default["language"] = "en";
         }
 
         [Fact]

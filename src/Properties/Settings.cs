@@ -7,12 +7,11 @@ namespace PosFastFood.Properties
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
 
-        [System.Configuration.UserScopedSetting]
+        [System.Configuration.ApplicationScopedSetting]
         [System.Configuration.DefaultSettingValue("ar")]
         public string language
         {
             get { return (string)this["language"]; }
-            set { this["language"] = value; }
         }
 
         [System.Configuration.UserScopedSetting]
