@@ -70,8 +70,6 @@ namespace PosFastFood.Tests
             string total = "";
             Assert.Equal(new[] { "ExpensesReportScreen" }, Ui.Shown(() => Ui.Click(screen, "btn_expenses_Click"), shown =>
             {
-                // no window manager runs under Xvfb to activate the window: the test does
-                Ui.Call(shown, "OnActivated", System.EventArgs.Empty);
                 rows = Ui.Rows(shown, "gv_cart").ConvertAll(r => r[1]);
                 total = Ui.Text(shown, "lbl_total_expenses");
             }));

@@ -83,6 +83,7 @@ namespace PosFastFood.Screens.reports
         {
             ExpensesReportScreen expensesReportScreen = new ExpensesReportScreen();
             expensesReportScreen.setDate((tb_from.Text.Trim() + " " + tb_from_time.Text.Trim()).Trim(), (tb_to.Text.Trim() + " " + endTime()).Trim());
+            expensesReportScreen.showReport();
             expensesReportScreen.ShowDialog();
         }
 

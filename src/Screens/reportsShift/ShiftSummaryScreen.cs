@@ -126,6 +126,7 @@ namespace PosFastFood.Screens.reportsShift
         {
             ExpensesReportScreen expensesReportScreen = new ExpensesReportScreen();
             expensesReportScreen.currentShift(UserSession.shiftId);
+            expensesReportScreen.showReport();
             expensesReportScreen.ShowDialog();
         }
 
@@ -158,10 +159,10 @@ namespace PosFastFood.Screens.reportsShift
             }
         }
 
-        private Label figure(string text, int x, int y)
+        private Label figure(string text, int x, int y, int width = 125)
         {
-            FormBuilder.label(this, text, x + 130, y, 120);
-            return FormBuilder.label(this, "0", x, y, 125);
+            FormBuilder.label(this, text, x + width + 5, y, 120);
+            return FormBuilder.label(this, "0", x, y, width);
         }
 
         private void InitializeComponent()
@@ -171,7 +172,7 @@ namespace PosFastFood.Screens.reportsShift
             gv_delivery = FormBuilder.grid(this, "gv_delivery", 10, 320, 235, 200, "الدليفرى", "الطلبات", "التوصيل");
             gv_returns = FormBuilder.grid(this, "gv_returns", 255, 320, 235, 200, "المرتجع", "الكمية", "القيمة");
 
-            lbl_start = figure("بداية الوردية", 500, 10);
+            lbl_start = figure("بداية الوردية", 500, 10, 160);
             lbl_takeaway = figure("تيك اواى", 500, 38);
             lbl_delivery = figure("توصيل", 500, 66);
             lbl_tables = figure("الطاولات", 500, 94);
