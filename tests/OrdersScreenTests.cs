@@ -80,6 +80,19 @@ namespace PosFastFood.Tests
         }
 
         [Fact]
+        public void ADiscountWorksTheTaxAndTotalOutAgain()
+        {
+            Db.Exec("update settings set tax = 14");
+            Db.Login();
+            var screen = Permitted();
+            Ui.Call(screen, "gv_orders_CellMouseClick", null, Row(1));
+            Ui.Type(screen, "tb_discount", "10");
+            Ui.Shown(() => Ui.Click(screen, "btn_discount_Click"));
+            Assert.Equal("10 14 114", Db.Scalar("select concat(discount, ' ', tax, ' ', total) from orders where id = 1"));
+            Assert.Equal("114", Ui.Rows(screen, "gv_orders")[1][6]);
+        }
+
+        [Fact]
         public void ADeliveryOrderChangesDeliveryPersonAndIsFinished()
         {
             var screen = new OrdersScreen();

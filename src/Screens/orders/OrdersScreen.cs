@@ -158,7 +158,8 @@ namespace PosFastFood.Screens.orders
                 helperForm.erorrMessageNotNumber();
                 return;
             }
-            if (orderService.updateDiscount(order.id, double.Parse(tb_discount.Text)))
+            order.discount = double.Parse(tb_discount.Text);
+            if (orderService.updateDiscount(order.id, order.discount) && updateTotals())
             {
                 helperForm.successMessageSaved();
                 loadOrders();
@@ -208,15 +209,24 @@ namespace PosFastFood.Screens.orders
             }
             orderService.removeOrderProducts(order.id);
             orderService.createOrderProducts(order.id, order.carts);
-            order.sub_total = 0;
-            order.carts.ForEach(cart => order.sub_total += cart.price * cart.qty);
-            order.tax = Math.Round((order.sub_total - order.discount) * UserSession.tax / 100, 2);
-            order.total = order.sub_total - order.discount + order.tax + order.shipping + order.service;
-            if (orderService.updateOrder(order.id, order))
+            if (updateTotals())
             {
                 helperForm.successMessageSaved();
                 loadOrders();
             }
+        }
+
+        /// <summary>
+        /// The order's totals worked out again from its lines and discount with the settings'
+        /// tax, and saved.
+        /// </summary>
+        private bool updateTotals()
+        {
+            order.sub_total = 0;
+            order.carts.ForEach(cart => order.sub_total += cart.price * cart.qty);
+            order.tax = Math.Round((order.sub_total - order.discount) * UserSession.tax / 100, 2);
+            order.total = order.sub_total - order.discount + order.tax + order.shipping + order.service;
+            return orderService.updateOrder(order.id, order);
         }
 
         /// <summary>
