@@ -42,6 +42,8 @@ namespace PosFastFood.Tests
             Assert.Equal("300", Ui.Rows(screen, "gv_invoices")[0][2]);
             Assert.Equal("200", Ui.Rows(screen, "gv_payments")[0][1]);
             Assert.Equal("550", Ui.Rows(screen, "gv_suppliers")[0][4]);
+            Ui.Shown(() => Ui.Click(screen, "btn_update_invoice_Click"));
+            Assert.Equal("300", Db.Scalar("select cost from invoices where description = 'beef'"));
         }
 
         [Fact]

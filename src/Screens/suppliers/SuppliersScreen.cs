@@ -210,6 +210,7 @@ namespace PosFastFood.Screens.suppliers
                     int index = invoiceIndex;
                     loadInvoices();
                     invoiceIndex = index;
+                    tb_cost.Text = invoices[invoiceIndex].cost.ToString();
                     loadPayments();
                     loadSuppliers();
                 }
