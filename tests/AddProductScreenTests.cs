@@ -88,6 +88,10 @@ namespace PosFastFood.Tests
             }));
             Assert.Equal(3, Regex.Matches(printed, "5901234123457").Count);
             Assert.Equal(3, Regex.Matches(printed, "Juice").Count);
+
+            Ui.Type(screen, "tb_barcode", "5901234123458");
+            Ui.Shown(() => Ui.Click(screen, "btn_update_Click"));
+            Assert.Equal(new[] { "الباركود ليس EAN-13" }, Ui.Shown(() => Ui.Click(screen, "btn_print_labels_Click")));
         }
     }
 }

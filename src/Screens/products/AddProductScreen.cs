@@ -157,7 +157,8 @@ namespace PosFastFood.Screens.products
         {
             if (productSelected())
             {
-                if (products[rowIndex].barcode.Length != 13)
+                string barcode = products[rowIndex].barcode;
+                if (barcode.Length != 13 || EAN13Class.EAN13(barcode.Substring(0, 12)) == "" || EAN13Class.Barcode13Digits != barcode)
                 {
                     helperForm.showMessage("الباركود ليس EAN-13");
                     return;
