@@ -47,6 +47,13 @@ namespace PosFastFood.Tests
         }
 
         [Fact]
+        public void TheCustomerWithTheNewestOpenOrderComesFirst()
+        {
+            Db.Exec("insert into orders (order_type, order_status, customer_id, total, created_at) values (4, 5, 2, 30, now() + interval 1 hour)");
+            Assert.Equal(new[] { "Omar", "Sara" }, Ui.Rows(new PayLaterDetailsScreen(), "gv_customers").ConvertAll(r => r[1]));
+        }
+
+        [Fact]
         public void CollectingMoreThanTheOrderOwesIsRefused()
         {
             Db.Exec("insert into pay_later_invoice_collect (order_id, cost) values (1, 250)");

@@ -1,4 +1,6 @@
+using PosFastFood.DB.report;
 using PosFastFood.DB.User;
+using System.Linq;
 using PosFastFood.Screens.reportsShift;
 using Xunit;
 
@@ -38,6 +40,19 @@ namespace PosFastFood.Tests
             var expenses = new System.Collections.Generic.List<string>();
             Ui.Shown(() => Ui.Click(screen, "btn_expenses_Click"), shown => expenses = Ui.Rows(shown, "gv_cart").ConvertAll(row => row[1]));
             Assert.Equal(new[] { "gas" }, expenses);
+        }
+
+        [Fact]
+        public void APastShiftsReportsAreItsOwnAndCountEachOrdersDiscountOnce()
+        {
+            Db.Exec("insert into order_products (order_id, product_id, qty, product_price, product_wholesale_price) values (1, 1, 1, 50, 30)");
+            UserSession.shiftId = 2;
+            var reports = new ReportService();
+            Assert.Equal(new[] { "Ali" }, reports.getShiftDeliveryOrders(1).ConvertAll(delivery => delivery.name));
+            Assert.Equal(30, reports.getShiftServiceTax(1).loans);
+            Assert.Equal(10, reports.getShift(1).Sum(cart => cart.discount));
+            Assert.Equal(10, reports.getShiftOrderProducts("", "", "", "", 1, -1).Sum(cart => cart.discount));
+            Assert.Equal(10, reports.getOrderProducts(1).Sum(cart => cart.discount));
         }
 
         [Fact]

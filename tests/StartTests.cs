@@ -1,4 +1,5 @@
 using PosFastFood.Base;
+using PosFastFood.DB;
 using PosFastFood.DB.User;
 using PosFastFood.Screens;
 using PosFastFood.Screens.pos;
@@ -42,6 +43,19 @@ namespace PosFastFood.Tests
             Db.Exec("update settings set service_type = 2; insert into users (name, password, type) values ('t', '1', " + Constants.USER_TYPE_TABLE + ")");
             Assert.IsType<PosBarCodeScreen>(Db.Login());
             Assert.IsType<PosTableListScreen>(Db.Login("t", "1"));
+        }
+
+        [Fact]
+        public void ADeletedUserNeitherLogsInNorPassesAnAdminCheck()
+        {
+            Db.Login();
+            Db.Exec("insert into users (name, password, type) values ('old', '55', 1)");
+            var auth = new AuthService();
+            Assert.True(auth.checkAdmin("55"));
+            Assert.True(auth.deleteUser(2));
+            Assert.False(auth.checkAdmin("55"));
+            var messages = Ui.Shown(() => Assert.Null(Db.Login("old", "55")));
+            Assert.Equal(new[] { "اسم المستخدم او كلمة المرور غير صحيحة" }, messages);
         }
 
         [Fact]

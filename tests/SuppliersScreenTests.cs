@@ -44,6 +44,9 @@ namespace PosFastFood.Tests
             Assert.Equal("550", Ui.Rows(screen, "gv_suppliers")[0][4]);
             Ui.Shown(() => Ui.Click(screen, "btn_update_invoice_Click"));
             Assert.Equal("300", Db.Scalar("select cost from invoices where description = 'beef'"));
+            Pick(screen, "gv_invoices", 1);
+            Ui.Click(screen, "btn_delete_invoice_Click");
+            Assert.Equal("300", Ui.Rows(screen, "gv_suppliers")[0][4]);
         }
 
         [Fact]

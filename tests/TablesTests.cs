@@ -1,6 +1,8 @@
+using PosFastFood.DB.Order;
 using PosFastFood.DB.Table;
 using PosFastFood.Screens.notes.add;
 using PosFastFood.Screens.pos.tables;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Xunit;
 
@@ -65,6 +67,20 @@ namespace PosFastFood.Tests
             Ui.Click(again, "btn_save_Click");
             Assert.Equal("1", Db.Scalar("select count(*) from orders"));
             Assert.Equal("Pizza:2:, Juice:1:, Juice:1:no ice", Db.Scalar("select group_concat(products.name, ':', order_products.qty, ':', notes order by order_products.id separator ', ') from order_products join products on products.id = product_id"));
+        }
+
+        [Fact]
+        public void TheTablesLinesKeepTheirNotesGoWithoutOtherChangesAndAnEmptySaveIsRefused()
+        {
+            SavedTable();
+            var service = new TableService();
+            var lines = service.getTableOrder(1);
+            lines[1].notes = "no ice";
+            Assert.True(service.updateTableOrder(1, 1, lines));
+            Assert.Equal(",no ice", Db.Scalar("select group_concat(notes order by id) from order_products"));
+            Assert.True(service.updateCartWithDeleted(new List<Cart>(), service.getTableOrder(1).GetRange(0, 1)));
+            Assert.Equal("Juice", Db.Scalar("select group_concat(name) from order_products join products on products.id = product_id"));
+            Assert.False(service.createTableOrder(1, 1, new List<Cart>()));
         }
 
         [Fact]

@@ -15,8 +15,8 @@ namespace PosFastFood.DB
         }
         public void createLog(int userId)
         {
-            var reader = DBConnection.executeCommand($"insert into logs (user_id) values ('{userId.ToString()}'); SELECT * FROM logs ORDER BY id DESC LIMIT 1 ");
-            if (reader.Read())
+            var reader = DBConnection.executeCommand($"insert into logs (user_id) values ('{userId.ToString()}'); SELECT * FROM logs WHERE id = LAST_INSERT_ID() ");
+            if (reader != null && reader.Read())
             {
                 UserSession.logId = reader.GetInt32("id");
             }
@@ -24,8 +24,8 @@ namespace PosFastFood.DB
         }
         public void openShift(int userId)
         {
-            var reader = DBConnection.executeCommand($"insert into shifts (user_id) values ('{userId.ToString()}'); SELECT * FROM shifts ORDER BY id DESC LIMIT 1 ");
-            if (reader.Read())
+            var reader = DBConnection.executeCommand($"insert into shifts (user_id) values ('{userId.ToString()}'); SELECT * FROM shifts WHERE id = LAST_INSERT_ID() ");
+            if (reader != null && reader.Read())
             {
                 UserSession.shiftId = reader.GetInt32("id");
             }
@@ -34,8 +34,8 @@ namespace PosFastFood.DB
 
         public bool checkAdmin(string password)
         {
-            var reader = DBConnection.executeCommand($"select * from users where password = '{escape(password)}' and type = '{UserType.ADMIN}' limit 1 ");
-            if (reader.Read())
+            var reader = DBConnection.executeCommand($"select * from users where password = '{escape(password)}' and type = '{UserType.ADMIN}' and active = 1 limit 1 ");
+            if (reader != null && reader.Read())
             {
                 DBConnection.closeConnection();
                 return true;
@@ -46,7 +46,7 @@ namespace PosFastFood.DB
         public bool checkAdminOrSupervisor(string password)
         {
             var reader = DBConnection.executeCommand($"select * from users where password = '{escape(password)}' and ( type = '{UserType.ADMIN}' or type = '{UserType.SUPERVISOR}' ) and active = 1 limit 1 ");
-            if (reader.Read())
+            if (reader != null && reader.Read())
             {
                 DBConnection.closeConnection();
                 return true;
@@ -57,7 +57,7 @@ namespace PosFastFood.DB
         public void updateShift()
         {
             var reader = DBConnection.executeCommand($"update settings set `shift_id` = '{UserSession.shiftId.ToString()}' ");
-            if (reader.Read())
+            if (reader != null && reader.Read())
             {
                 UserSession.shiftId = reader.GetInt32("id");
             }
@@ -80,7 +80,7 @@ namespace PosFastFood.DB
         public void retrieveSettings()
         {
             var reader = DBConnection.executeCommand($"select * from settings LIMIT 1 ");
-            if (reader.Read())
+            if (reader != null && reader.Read())
             {
                 UserSession.logo = reader.GetString("image");
                 UserSession.shopName = reader.GetString("name");
@@ -157,7 +157,7 @@ namespace PosFastFood.DB
             }
             qty += $"insert into settings(name,shift_id,phone1,phone2,printer_name,service,tax,footer_text,store,wholesale,barcode,expire_date,image,qrcode,service_type) values ('{escape(shopName)}' , '{UserSession.shiftId.ToString()}' , '{escape(phone1)}' , '{escape(phone2)}' , '{escape(printerName)}','{escape(services)}','{escape(taxes)}','{escape(footerText)}','{allowStore.ToString()}' , '{wholePrice.ToString()}','{allowBarcode.ToString()}','{expireDate.ToString()}','{escape(imageLocation)}','{escape(imageQrCodeLocation)}','{service_type.ToString()}'); select * from settings limit 1; ";
             var reader = DBConnection.executeCommand(qty);
-            if (reader.Read())
+            if (reader != null && reader.Read())
             {
                 UserSession.updateSettings(
                         reader.GetString("name"),
@@ -188,7 +188,7 @@ namespace PosFastFood.DB
         }
         public bool login(string username, string password)
         {
-            var reader = DBConnection.executeCommand($"select * from users where name = '{escape(username)}' and password = '{escape(password)}';");
+            var reader = DBConnection.executeCommand($"select * from users where name = '{escape(username)}' and password = '{escape(password)}' and active = 1;");
             if (reader != null)
             {
                 while (reader.Read())
@@ -206,7 +206,7 @@ namespace PosFastFood.DB
         }
         public bool register(string username, string password, string type)
         {
-            var reader = DBConnection.executeCommand($"insert into users (name,password,type) values ('{escape(username)}','{escape(password)}','{escape(type)}'); SELECT * from Users order by id desc LIMIT 1");
+            var reader = DBConnection.executeCommand($"insert into users (name,password,type) values ('{escape(username)}','{escape(password)}','{escape(type)}'); SELECT * from Users where id = LAST_INSERT_ID()");
             if (reader != null)
             {
                 if (reader.Read())
@@ -225,8 +225,8 @@ namespace PosFastFood.DB
         public UserModel addUser(string username, string password, string type)
         {
             UserModel user = new UserModel();
-            var reader = DBConnection.executeCommand($"insert into users (name,password,type) values ('{escape(username)}','{escape(password)}','{escape(type)}'); SELECT * from Users order by id desc LIMIT 1");
-            if (reader.Read())
+            var reader = DBConnection.executeCommand($"insert into users (name,password,type) values ('{escape(username)}','{escape(password)}','{escape(type)}'); SELECT * from Users where id = LAST_INSERT_ID()");
+            if (reader != null && reader.Read())
             {
                 user.id = reader.GetInt32("id");
                 user.password = reader.GetString("password");
@@ -257,12 +257,13 @@ namespace PosFastFood.DB
         public int getLastUserId()
         {
             var reader = DBConnection.executeCommand($"select * from users order by id desc limit 1 ");
-            if (reader.Read())
+            if (reader != null && reader.Read())
             {
                 int id = reader.GetInt32("id");
                 DBConnection.closeConnection();
                 return id;
             }
+            DBConnection.closeConnection();
             return -1;
         }
         public List<UserModel> getUsers(int type = 0)

@@ -29,8 +29,8 @@ namespace PosFastFood.DB
         }
         public Model.Category addCategory(string name)
         {
-            var reader = DBConnection.executeCommand($"insert into categories (name) values ('{escape(name)}'); select * from categories order by id desc limit 1");
-            if (reader.Read())
+            var reader = DBConnection.executeCommand($"insert into categories (name) values ('{escape(name)}'); select * from categories where id = LAST_INSERT_ID()");
+            if (reader != null && reader.Read())
             {
                 Model.Category category = new Model.Category(reader.GetInt32("id"), reader.GetString("name"));
                 DBConnection.closeConnection();

@@ -41,19 +41,18 @@ namespace PosFastFood.DB.Discount
         }
 
         /// <summary>
-        /// Inserts the discount, then reads back the newest row. amount arrives as text and MySQL
+        /// Inserts the discount, then reads back the row it inserted. amount arrives as text and MySQL
         /// converts it.
         /// </summary>
         public Discount addDiscount(String name, String amount)
         {
 
             String query = "insert into discounts (name,amount) values" +
-                " ('" + MySqlHelper.EscapeString(name ?? "") + "' , '" + MySqlHelper.EscapeString(amount ?? "") + "'); select * from discounts order by id desc limit 1";
+                " ('" + MySqlHelper.EscapeString(name ?? "") + "' , '" + MySqlHelper.EscapeString(amount ?? "") + "'); select * from discounts where id = LAST_INSERT_ID()";
 
             MySqlDataReader rdr = DBConnection.executeCommand(query);
-            // rdr is used without a null check. When no row is read, the result is a Discount with
-            // id -1.
-            if (rdr.Read())
+            // When the command fails or no row is read, the result is a Discount with id -1.
+            if (rdr != null && rdr.Read())
             {
                 Discount item = new Discount(
                    rdr.GetInt32("id"),

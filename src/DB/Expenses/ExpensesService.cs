@@ -1,6 +1,7 @@
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -25,12 +26,12 @@ namespace PosFastFood.DB.Expenses
                 "type," +
                 "shift_id) values " +
                 "('" + escape(description) + "'," +
-                "'" + cost.ToString() + "'," +
+                "'" + cost.ToString(CultureInfo.InvariantCulture) + "'," +
                 "'" + type.ToString() + "' , " +
                 "'" + User.UserSession.shiftId.ToString() + 
-                "'); SELECT * from expenses order by id desc LIMIT 1"); ;
-            // If the read-back fails, the default model with id -1 is returned.
-            if (r.Read())
+                "'); SELECT * from expenses where id = LAST_INSERT_ID()"); ;
+            // If the command or the read-back fails, the default model with id -1 is returned.
+            if (r != null && r.Read())
             {
                 e.id = r.GetInt32("id");
                 e.description = r.GetString("description");

@@ -39,8 +39,8 @@ namespace PosFastFood.DB.Notes
                 int.TryParse(price , out notePrice);
             }
 
-            MySqlDataReader r = DBConnection.executeCommand("insert into notes (name,price) values ('"+escape(name)+"' , '"+notePrice.ToString()+"'); select * from notes order by id desc limit 1; ");
-            if (r.Read())
+            MySqlDataReader r = DBConnection.executeCommand("insert into notes (name,price) values ('"+escape(name)+"' , '"+notePrice.ToString()+"'); select * from notes where id = LAST_INSERT_ID(); ");
+            if (r != null && r.Read())
             {
                 Notes note = new Notes(r.GetInt32("id") , r.GetString("name") , r.GetInt32("price"));
                 DBConnection.closeConnection();

@@ -49,9 +49,9 @@ namespace PosFastFood.DB.Order
         public int order_takeway_count;
         public int order_delivery_count;
         public int order_tables_count;
-        public int order_takeway_total;
-        public int order_delivery_total;
-        public int order_tables_total;
+        public double order_takeway_total;
+        public double order_delivery_total;
+        public double order_tables_total;
 
         public int? tableId = null;
 

@@ -5,6 +5,7 @@ using PosFastFood.DB.User;
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -29,8 +30,8 @@ namespace PosFastFood.DB.Order
                 "INNER JOIN customers where orders.order_type = '" + Constants.ORDER_TYPE_PAY_LATER.ToString() + "' and orders.order_status = '" + Constants.ORDER_STATUS_PAY_LATER.ToString() + "' and orders.customer_id = customers.id ";
 
             // The grouping by customer_id makes each customer appear once, whatever their number
-            // of open pay-later orders.
-            query += " group by customer_id order by orders.created_at desc";
+            // of open pay-later orders; the customer with the newest of them comes first.
+            query += " group by customer_id order by MAX(orders.created_at) desc";
 
             Console.WriteLine("=>>>>" + query.ToString());
             MySqlDataReader rdr = DBConnection.executeCommand(query);
@@ -153,7 +154,7 @@ namespace PosFastFood.DB.Order
             if (DBConnection.executeCommand("insert into " +
                     "pay_later_invoice_collect" +
                     " (order_id,cost,shift_id) values" +
-                    " ('" + order_id.ToString() + "','" + collect.ToString() + "' , '" + UserSession.shiftId.ToString() + "'); ") != null)
+                    " ('" + order_id.ToString() + "','" + collect.ToString(CultureInfo.InvariantCulture) + "' , '" + UserSession.shiftId.ToString() + "'); ") != null)
             {
                 DBConnection.closeConnection();
                 return true;

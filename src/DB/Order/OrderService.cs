@@ -5,6 +5,7 @@ using PosFastFood.DB.User;
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -17,27 +18,26 @@ namespace PosFastFood.DB.Order
     {
 
         /// <summary>
-        /// Inserts the order and reads back the newest row to obtain its id and per-shift number.
+        /// Inserts the order and reads back the row it inserted to obtain its id and per-shift number.
         /// </summary>
         public Order createOrder(Order order)
         {
             String query = "insert into orders " +
                 "(order_type,delivery_id,discount,sub_total,shipping,service,tax,total,order_status," +
-                "user_id,log_id,shift_id,customer_id,table_id,shift_order_no) values ('" + order.order_type + "','" + order.delivery_id + "','" + order.discount + "','" + order.sub_total + "','" + order.shipping + "','" + order.service + "','" + order.tax + "','" + order.total + "','" + order.order_status + "','" + UserSession.id + "','" + UserSession.logId + "','" + UserSession.shiftId + "','" + order.customer_id + "','" + order.tableId + "', (SELECT counter + 1 FROM (SELECT COUNT(orders.id) counter FROM orders WHERE shift_id = '" + UserSession.shiftId + "') t) ); select * from orders order by id desc limit 1";
+                "user_id,log_id,shift_id,customer_id,table_id,shift_order_no) values ('" + order.order_type + "','" + order.delivery_id + "','" + order.discount.ToString(CultureInfo.InvariantCulture) + "','" + order.sub_total.ToString(CultureInfo.InvariantCulture) + "','" + order.shipping + "','" + order.service.ToString(CultureInfo.InvariantCulture) + "','" + order.tax.ToString(CultureInfo.InvariantCulture) + "','" + order.total.ToString(CultureInfo.InvariantCulture) + "','" + order.order_status + "','" + UserSession.id + "','" + UserSession.logId + "','" + UserSession.shiftId + "','" + order.customer_id + "','" + order.tableId + "', (SELECT counter + 1 FROM (SELECT COUNT(orders.id) counter FROM orders WHERE shift_id = '" + UserSession.shiftId + "') t) ); select * from orders where id = LAST_INSERT_ID()";
             Console.WriteLine("=================>" + query);
 
             MySqlDataReader rdr = DBConnection.executeCommand(query);
-            // rdr is dereferenced without a null check, unlike the other methods.
-            if (rdr.Read())
+            if (rdr != null && rdr.Read())
             {
                 order.id = rdr.GetInt32("id");
                 order.shift_order_no = rdr.GetInt32("shift_order_no");
-                // When no row comes back, the order keeps id -1 and is still returned.
                 DBConnection.closeConnection();
                 return order;
 
             }
 
+            // When the command fails or no row comes back, the order keeps id -1 and is returned.
             DBConnection.closeConnection();
             return order;
         }
@@ -68,8 +68,8 @@ namespace PosFastFood.DB.Order
 
             String query = "Update orders set " +
                 "order_type = '" + order.order_type + "' , delivery_id  = '" + order.delivery_id + "' , " +
-                "sub_total  = '" + order.sub_total + "' , shipping  = '" + order.shipping + "' , " +
-                "service  = '" + order.service + "' , tax  = '" + order.tax + "' , total  = '" + order.total + "' , " +
+                "sub_total  = '" + order.sub_total.ToString(CultureInfo.InvariantCulture) + "' , shipping  = '" + order.shipping + "' , " +
+                "service  = '" + order.service.ToString(CultureInfo.InvariantCulture) + "' , tax  = '" + order.tax.ToString(CultureInfo.InvariantCulture) + "' , total  = '" + order.total.ToString(CultureInfo.InvariantCulture) + "' , " +
                 "order_status  = '" + order.order_status + "' , customer_id  = '" + order.customer_id + "' where id = '" + orderId + "' ";
 
             Console.WriteLine("updateOrderQuery" + query);
@@ -88,7 +88,7 @@ namespace PosFastFood.DB.Order
         {
 
             String query = "Update orders set " +
-                "discount = '" + discount + "' where id = '" + orderId + "' ";
+                "discount = '" + discount.ToString(CultureInfo.InvariantCulture) + "' where id = '" + orderId + "' ";
 
             Console.WriteLine("updateOrderQuery" + query);
             if (DBConnection.executeCommand(query) != null)
@@ -112,11 +112,11 @@ namespace PosFastFood.DB.Order
             {
                 var query = "insert into order_products (order_id,product_id,qty,product_price,notes,product_wholesale_price) " +
                 "values " +
-                "('" + orderId + "','" + carts[0].productId + "','" + carts[0].qty + "','" + carts[0].price + "','" + MySqlHelper.EscapeString(carts[0].notes ?? "") + "' , '" + carts[0].wholeSalePrice + "' )";
+                "('" + orderId + "','" + carts[0].productId + "','" + carts[0].qty + "','" + carts[0].price.ToString(CultureInfo.InvariantCulture) + "','" + MySqlHelper.EscapeString(carts[0].notes ?? "") + "' , '" + carts[0].wholeSalePrice.ToString(CultureInfo.InvariantCulture) + "' )";
 
                 foreach (Cart item in carts.Skip(1))
                 {
-                    query += ",('" + orderId + "','" + item.productId + "','" + item.qty + "','" + item.price + "','" + MySqlHelper.EscapeString(item.notes ?? "") + "','" + item.wholeSalePrice + "')";
+                    query += ",('" + orderId + "','" + item.productId + "','" + item.qty + "','" + item.price.ToString(CultureInfo.InvariantCulture) + "','" + MySqlHelper.EscapeString(item.notes ?? "") + "','" + item.wholeSalePrice.ToString(CultureInfo.InvariantCulture) + "')";
                 }
 
                 query += ";";
@@ -362,7 +362,7 @@ namespace PosFastFood.DB.Order
 
             if (DBConnection.executeCommand(
                 "Update orders set " +
-                "shipping = '" + order.shipping + "', sub_total = '" + order.sub_total + "', service = '" + order.service + "' , tax = '" + order.tax + "' , total = '" + order.total + "', order_status = '" + Constants.ORDER_STATUS_FINISH + "' " +
+                "shipping = '" + order.shipping + "', sub_total = '" + order.sub_total.ToString(CultureInfo.InvariantCulture) + "', service = '" + order.service.ToString(CultureInfo.InvariantCulture) + "' , tax = '" + order.tax.ToString(CultureInfo.InvariantCulture) + "' , total = '" + order.total.ToString(CultureInfo.InvariantCulture) + "', order_status = '" + Constants.ORDER_STATUS_FINISH + "' " +
                 "where id = '" + order.id + "' ") != null)
             {
                 DBConnection.closeConnection();

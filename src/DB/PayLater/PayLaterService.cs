@@ -1,5 +1,6 @@
 using MySql.Data.MySqlClient;
 using PosFastFood.DB.Order;
+using System.Globalization;
 
 namespace PosFastFood.DB.PayLater
 {
@@ -10,7 +11,7 @@ namespace PosFastFood.DB.PayLater
         /// </summary>
         public bool addPayLaterInvocie(int order_id , double cost)
         {
-            MySqlDataReader r = DBConnection.executeCommand("insert into pay_later_invoice_collect (order_id,cost) values ('"+order_id.ToString()+"','" + cost.ToString() + "'); ");
+            MySqlDataReader r = DBConnection.executeCommand("insert into pay_later_invoice_collect (order_id,cost) values ('"+order_id.ToString()+"','" + cost.ToString(CultureInfo.InvariantCulture) + "'); ");
             // An insert alone returns no rows; a reader means the row was written.
             if (r != null)
             {

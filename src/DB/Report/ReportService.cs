@@ -70,9 +70,8 @@ namespace PosFastFood.DB.report
             List<Cart> products = new List<Cart>();
             // One line per product for the finished orders (status 3) of the shift. Profit is
             // sales minus wholesale cost, for example 3 sold at 10 with a cost of 6 gives 30 - 18
-            // = 12. discount sums the order discount once per joined line, so an order with
-            // several lines counts it several times.
-            string query = "SELECT orders.shift_id,order_products.product_id , order_products.notes , products.name , SUM(order_products.qty) as qty,SUM(orders.discount) as discount ,SUM(order_products.product_price * order_products.qty) as product_price , SUM(order_products.product_price * order_products.qty) - SUM(order_products.product_wholesale_price * order_products.qty) as product_profit " +
+            // = 12. Each order's discount is shared out over its lines, so it counts once.
+            string query = "SELECT orders.shift_id,order_products.product_id , order_products.notes , products.name , SUM(order_products.qty) as qty,SUM(orders.discount / (SELECT COUNT(*) FROM order_products line WHERE line.order_id = orders.id)) as discount ,SUM(order_products.product_price * order_products.qty) as product_price , SUM(order_products.product_price * order_products.qty) - SUM(order_products.product_wholesale_price * order_products.qty) as product_profit " +
                 "FROM orders join order_products ON orders.id = order_products.order_id "+
                 "JOIN products on order_products.product_id = products.id "+
                 "WHERE shift_id ='"+ shift_id +"' AND orders.order_status = 3  GROUP by orders.shift_id,order_products.product_id";
@@ -95,10 +94,10 @@ namespace PosFastFood.DB.report
         {
             PosFastFood.DB.Order.Order order = new PosFastFood.DB.Order.Order();
             // Order-type counts use SUM over boolean expressions, each adding 1 per matching row.
-            // Loans are taken from UserSession.shiftId, not from the shift_id argument. Every
+            // Loans are taken from the same shift as the orders. Every
             // aggregate is NULL when there are no finished orders, hence the IsDBNull checks
             // below.
-            string cmd = "SELECT SUM(orders.tax) as tax,SUM(order_type = 3  AND order_status = 3) as tables_count , SUM(order_type = 1) as takeway_count, SUM(order_type = 2 AND order_status = 3) as delivery_count ,SUM(orders.service) as service, SUM(orders.shipping) as shipping, SUM(orders.discount) as discount , (SELECT SUM(worker_loans.cost) as loans FROM worker_loans WHERE shift_id = '"+ UserSession.shiftId + "' and type = '"+Constants.LOAN_TYPE+"' and worker_loans.collected = 0) as loans FROM orders where shift_id = '"+ shift_id + "' and orders.order_status = '"+ Constants.ORDER_STATUS_FINISH+"'  ";
+            string cmd = "SELECT SUM(orders.tax) as tax,SUM(order_type = 3  AND order_status = 3) as tables_count , SUM(order_type = 1) as takeway_count, SUM(order_type = 2 AND order_status = 3) as delivery_count ,SUM(orders.service) as service, SUM(orders.shipping) as shipping, SUM(orders.discount) as discount , (SELECT SUM(worker_loans.cost) as loans FROM worker_loans WHERE shift_id = '"+ shift_id + "' and type = '"+Constants.LOAN_TYPE+"' and worker_loans.collected = 0) as loans FROM orders where shift_id = '"+ shift_id + "' and orders.order_status = '"+ Constants.ORDER_STATUS_FINISH+"'  ";
             Console.WriteLine(cmd);
             MySqlDataReader mySqlDataReader = DBConnection.executeCommand(cmd);
             if (mySqlDataReader != null)
@@ -142,7 +141,7 @@ namespace PosFastFood.DB.report
             PosFastFood.DB.Order.Order order = new PosFastFood.DB.Order.Order();
             // Each per-type total is a separate subquery. The outer FROM with LIMIT 1 only
             // produces a row when the shift has at least one finished order; otherwise Read fails
-            // and every total stays 0. The totals are read as integers.
+            // and every total stays 0.
             string cmd = "SELECT (SELECT SUM(total) as takeway_total FROM orders WHERE order_status = '"+ Constants.ORDER_STATUS_FINISH + "' AND order_type = '"+Constants.ORDER_TYPE_TAKE_AWAY+"'  AND shift_id = '"+ shift_id + "') AS takeway , " +
                 "(SELECT SUM(total) as delivery_total FROM orders WHERE order_status = '"+ Constants.ORDER_STATUS_FINISH + "' AND order_type = '" + Constants.ORDER_TYPE_DELIVERY + "'  AND shift_id = '" + shift_id + "') AS delivery,"+
                 "(SELECT SUM(total) as tables_total FROM orders WHERE order_status = '" + Constants.ORDER_STATUS_FINISH + "' AND order_type = '" + Constants.ORDER_TYPE_TABLE + "' AND shift_id = '" + shift_id + "') AS tables FROM orders WHERE shift_id = '" + shift_id + "' and order_status = '"+Constants.ORDER_STATUS_FINISH+"' LIMIT 1; ";
@@ -153,13 +152,13 @@ namespace PosFastFood.DB.report
                 if(mySqlDataReader.Read())
                 {
                     if (!mySqlDataReader.IsDBNull(mySqlDataReader.GetOrdinal("takeway")))
-                        order.order_takeway_total = mySqlDataReader.GetInt32("takeway");
+                        order.order_takeway_total = mySqlDataReader.GetDouble("takeway");
 
                     if (!mySqlDataReader.IsDBNull(mySqlDataReader.GetOrdinal("delivery")))
-                        order.order_delivery_total = mySqlDataReader.GetInt32("delivery");
+                        order.order_delivery_total = mySqlDataReader.GetDouble("delivery");
 
                     if (!mySqlDataReader.IsDBNull(mySqlDataReader.GetOrdinal("tables")))
-                        order.order_tables_total = mySqlDataReader.GetInt32("tables");
+                        order.order_tables_total = mySqlDataReader.GetDouble("tables");
 
                     DBConnection.closeConnection();
                     return order;
@@ -174,7 +173,7 @@ namespace PosFastFood.DB.report
             List<Cart> products = new List<Cart>();
             // Unlike the shift report, this query does not filter on order status, so every order
             // on the log is counted.
-            MySqlDataReader mySqlDataReader = DBConnection.executeCommand("SELECT orders.log_id,order_products.product_id, order_products.notes ,products.name,SUM(order_products.qty) as qty ,SUM(order_products.product_price * order_products.qty) as product_price , SUM(orders.discount) as discount FROM orders join order_products ON orders.id = order_products.order_id JOIN products on order_products.product_id = products.id WHERE log_id = '" + logId +"' GROUP by orders.log_id,order_products.product_id");
+            MySqlDataReader mySqlDataReader = DBConnection.executeCommand("SELECT orders.log_id,order_products.product_id, order_products.notes ,products.name,SUM(order_products.qty) as qty ,SUM(order_products.product_price * order_products.qty) as product_price , SUM(orders.discount / (SELECT COUNT(*) FROM order_products line WHERE line.order_id = orders.id)) as discount FROM orders join order_products ON orders.id = order_products.order_id JOIN products on order_products.product_id = products.id WHERE log_id = '" + logId +"' GROUP by orders.log_id,order_products.product_id");
             if (mySqlDataReader != null)
             {
                 while (mySqlDataReader.Read())
@@ -191,7 +190,7 @@ namespace PosFastFood.DB.report
         public List<Cart> getOrderProducts(int orderId)
         {
             List<Cart> products = new List<Cart>();
-            MySqlDataReader mySqlDataReader = DBConnection.executeCommand("SELECT orders.id , order_products.product_id  , order_products.notes ,products.name,SUM(order_products.qty) as qty ,SUM(order_products.product_price * order_products.qty) as product_price , SUM(orders.discount) as discount FROM orders join order_products ON orders.id = order_products.order_id JOIN products on order_products.product_id = products.id WHERE orders.id = '" + orderId + "' GROUP by orders.id,order_products.product_id");
+            MySqlDataReader mySqlDataReader = DBConnection.executeCommand("SELECT orders.id , order_products.product_id  , order_products.notes ,products.name,SUM(order_products.qty) as qty ,SUM(order_products.product_price * order_products.qty) as product_price , SUM(orders.discount / (SELECT COUNT(*) FROM order_products line WHERE line.order_id = orders.id)) as discount FROM orders join order_products ON orders.id = order_products.order_id JOIN products on order_products.product_id = products.id WHERE orders.id = '" + orderId + "' GROUP by orders.id,order_products.product_id");
             if (mySqlDataReader != null)
             {
                 while (mySqlDataReader.Read())
@@ -233,7 +232,7 @@ namespace PosFastFood.DB.report
             List<Cart> products = new List<Cart>();
             // The trailing AND is followed by the date and shift filters, or by TRUE when there
             // are none, so "AND products..." can still follow.
-            String mySql = "SELECT orders.id,orders.shift_id,orders.created_at,order_products.product_id , order_products.notes , products.name,SUM(order_products.qty) as qty ,SUM(order_products.product_price * order_products.qty) as product_price, SUM(orders.discount) as discount ,  SUM(order_products.product_price * order_products.qty) - SUM(order_products.product_wholesale_price * order_products.qty) as product_profit FROM orders join order_products ON orders.id = order_products.order_id JOIN products on order_products.product_id = products.id where orders.order_status != '"+ Constants.ORDER_STATUS_CANCEL +"' AND ";
+            String mySql = "SELECT orders.id,orders.shift_id,orders.created_at,order_products.product_id , order_products.notes , products.name,SUM(order_products.qty) as qty ,SUM(order_products.product_price * order_products.qty) as product_price, SUM(orders.discount / (SELECT COUNT(*) FROM order_products line WHERE line.order_id = orders.id)) as discount ,  SUM(order_products.product_price * order_products.qty) - SUM(order_products.product_wholesale_price * order_products.qty) as product_profit FROM orders join order_products ON orders.id = order_products.order_id JOIN products on order_products.product_id = products.id where orders.order_status != '"+ Constants.ORDER_STATUS_CANCEL +"' AND ";
 
             if (startDate != "")
             {
@@ -299,9 +298,8 @@ namespace PosFastFood.DB.report
         {
             List<DeliveryOrder> deliveryOrders = new List<DeliveryOrder>();
             // Filtering on orders columns in WHERE turns the LEFT JOIN into an inner join, so
-            // couriers with no orders are absent. The shiftId argument is ignored in favour of
-            // UserSession.shiftId.
-            String cmd = "SELECT users.name, users.id , SUM(orders.shipping) as shipping , COUNT(orders.id) as orders_count from users LEFT JOIN orders ON users.id = orders.delivery_id WHERE orders.shift_id = '"+ UserSession.shiftId +"' and users.type = '"+Constants.USER_TYPE_DELIVERY+"' and orders.order_status = 3 GROUP BY users.name";
+            // couriers with no orders are absent.
+            String cmd = "SELECT users.name, users.id , SUM(orders.shipping) as shipping , COUNT(orders.id) as orders_count from users LEFT JOIN orders ON users.id = orders.delivery_id WHERE orders.shift_id = '"+ shiftId +"' and users.type = '"+Constants.USER_TYPE_DELIVERY+"' and orders.order_status = 3 GROUP BY users.name";
             Console.WriteLine(cmd);
             MySqlDataReader mySqlDataReader = DBConnection.executeCommand(cmd);
             if(mySqlDataReader != null)
@@ -343,10 +341,9 @@ namespace PosFastFood.DB.report
         public PosFastFood.DB.Shift.ShiftModel getCurrentShift()
         {
             PosFastFood.DB.Shift.ShiftModel shiftModel = new PosFastFood.DB.Shift.ShiftModel();
-            // This reads the newest shift by id. The reader is not null-checked here, unlike the
-            // other methods.
+            // This reads the newest shift by id.
             MySqlDataReader mySqlDataReader = DBConnection.executeCommand("select * , DATE_FORMAT(shifts.created_at, '%d/%m/%Y %h:%i:%s %p') AS 'date' from shifts order by id desc limit 1; ");
-            if (mySqlDataReader.Read())
+            if (mySqlDataReader != null && mySqlDataReader.Read())
             {
                 shiftModel.created_at = mySqlDataReader.GetString("created_at");
                 shiftModel.date = mySqlDataReader.GetString("date");

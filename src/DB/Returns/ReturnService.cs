@@ -5,6 +5,7 @@ using PosFastFood.DB.Suppliers.InvoicePayment;
 using PosFastFood.DB.User;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -20,10 +21,10 @@ namespace PosFastFood.DB.Returns
         {
             if(carts.Count > 0)
             {
-                String cmd = "insert into returns (product_id,product_price,shift_id) values ( '" + carts[0].productId.ToString() + "','"+carts[0].price+"','"+UserSession.shiftId+ "' )";
+                String cmd = "insert into returns (product_id,product_price,shift_id) values ( '" + carts[0].productId.ToString() + "','"+carts[0].price.ToString(CultureInfo.InvariantCulture)+"','"+UserSession.shiftId+ "' )";
                 foreach (Cart cart in carts.Skip(1))
                 {
-                    cmd += ",('" + cart.productId.ToString() + "','" + cart.price + "','" + UserSession.shiftId + "')";
+                    cmd += ",('" + cart.productId.ToString() + "','" + cart.price.ToString(CultureInfo.InvariantCulture) + "','" + UserSession.shiftId + "')";
                 }
                 cmd += ";";
                 foreach(KeyValuePair<int , int > cart in storeQty){

@@ -37,8 +37,8 @@ namespace PosFastFood.DB.Supplier
         public InvoiceModel addInvoice(string desc , string cost , int supplier_id)
         {
             
-            MySqlDataReader r = DBConnection.executeCommand("insert into invoices (description,cost,supplier_id,shift_id) values ('"+ escape(desc) + "','" + escape(cost) + "','"+supplier_id.ToString()+"' , '" + User.UserSession.shiftId + "'); select * from invoices order by id desc limit 1" );
-            if (r.Read())
+            MySqlDataReader r = DBConnection.executeCommand("insert into invoices (description,cost,supplier_id,shift_id) values ('"+ escape(desc) + "','" + escape(cost) + "','"+supplier_id.ToString()+"' , '" + User.UserSession.shiftId + "'); select * from invoices where id = LAST_INSERT_ID()" );
+            if (r != null && r.Read())
             {
                 InvoiceModel invoice = new InvoiceModel(r.GetInt32("id"), r.GetString("description"), r.GetDouble("cost"));
                 DBConnection.closeConnection();

@@ -14,9 +14,9 @@ namespace PosFastFood.DB.Supplier
         public List<SupplierModel> getSuppliers()
         {
             List<SupplierModel> suppliers = new List<SupplierModel>();
-            // Left join keeps suppliers without invoices; SUM then yields NULL, handled below. The
-            // sum includes soft-deleted invoices because the join does not filter invoices.active.
-            MySqlDataReader r = DBConnection.executeCommand("select suppliers.* , SUM(invoices.cost) as debit from suppliers left join invoices on suppliers.id = invoices.supplier_id where suppliers.active = 1 group by suppliers.id");
+            // Left join keeps suppliers without invoices; SUM then yields NULL, handled below. Only
+            // active invoices are joined, so a deleted invoice no longer counts.
+            MySqlDataReader r = DBConnection.executeCommand("select suppliers.* , SUM(invoices.cost) as debit from suppliers left join invoices on suppliers.id = invoices.supplier_id and invoices.active = 1 where suppliers.active = 1 group by suppliers.id");
             if (r != null)
             {
                 while (r.Read())
@@ -40,8 +40,8 @@ namespace PosFastFood.DB.Supplier
         public SupplierModel addSupplier(string name , string phone , string type)
         {
             
-            MySqlDataReader r = DBConnection.executeCommand("insert into suppliers (name,phone,type) values ('"+ escape(name) + "','"+escape(phone)+ "','"+escape(type)+ "'); select * from suppliers order by id desc limit 1" );
-            if (r.Read())
+            MySqlDataReader r = DBConnection.executeCommand("insert into suppliers (name,phone,type) values ('"+ escape(name) + "','"+escape(phone)+ "','"+escape(type)+ "'); select * from suppliers where id = LAST_INSERT_ID()" );
+            if (r != null && r.Read())
             {
                 SupplierModel supplier = new SupplierModel(r.GetInt32("id"), r.GetString("name"), r.GetString("phone"), r.GetString("type"));
                 DBConnection.closeConnection();

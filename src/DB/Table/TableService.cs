@@ -3,6 +3,7 @@ using PosFastFood.Base;
 using PosFastFood.DB.Order;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -46,10 +47,9 @@ namespace PosFastFood.DB.Table
 
         public TableData addTable(string name)
         {
-            // The new row is read back as the highest id rather than by its own insert id. Two
-            // inserts running at nearly the same time could return the other caller's row.
-            MySqlDataReader mySqlDataReader = DBConnection.executeCommand("insert into tables (name) values ('"+escape(name)+ "'); select * from tables order by id desc limit 1;");
-            if (mySqlDataReader.Read())
+            // The new row is read back by its own insert id.
+            MySqlDataReader mySqlDataReader = DBConnection.executeCommand("insert into tables (name) values ('"+escape(name)+ "'); select * from tables where id = LAST_INSERT_ID();");
+            if (mySqlDataReader != null && mySqlDataReader.Read())
             {
                 TableData table = new TableData(mySqlDataReader.GetInt32("id"), mySqlDataReader.GetString("name"), mySqlDataReader.GetInt32("status"));
                 DBConnection.closeConnection();
@@ -152,15 +152,14 @@ namespace PosFastFood.DB.Table
             if (carts.Count > 0)
             {
                 // The order's lines are replaced wholesale: all of them are deleted, then the list
-                // is re-inserted. Notes are not written here, so any line notes are lost on
-                // update.
-                string cmd = "delete from order_products where order_id = '"+orderId+"'; insert into order_products (order_id,product_id,qty,product_price,table_id) values " +
-                        "('" + orderId + "','" + carts[0].productId + "','" + carts[0].qty + "','" + carts[0].price + "','"+ tableId +"')";
+                // is re-inserted with its notes.
+                string cmd = "delete from order_products where order_id = '"+orderId+"'; insert into order_products (order_id,product_id,qty,product_price,table_id,notes) values " +
+                        "('" + orderId + "','" + carts[0].productId + "','" + carts[0].qty + "','" + carts[0].price.ToString(CultureInfo.InvariantCulture) + "','"+ tableId +"','" + escape(carts[0].notes) + "')";
                 // The first row is written above without a leading comma, and each later row adds
                 // ",(...)". The result is a single multi-row insert.
                 foreach (Cart s in carts.Skip(1))
                 {
-                    cmd += ",('" + orderId + "','" + s.productId + "','" + s.qty + "','" + s.price + "','" + tableId + "')";
+                    cmd += ",('" + orderId + "','" + s.productId + "','" + s.qty + "','" + s.price.ToString(CultureInfo.InvariantCulture) + "','" + tableId + "','" + escape(s.notes) + "')";
                 }
                 cmd += ";";
                 Console.WriteLine(cmd);
@@ -177,15 +176,14 @@ namespace PosFastFood.DB.Table
 
         public bool createTableOrder(int orderId, int tableId, List<Cart> carts)
         {
-            // The result is true even when the list is empty or the insert fails, so callers
-            // cannot detect either case from it.
+            // The result is false when the list is empty or the insert fails.
             if (carts.Count > 0)
             {
                 string cmd = "insert into order_products (order_id,product_id,qty,product_price,table_id,notes) values " +
-                        "('" + orderId + "','" + carts[0].productId + "','" + carts[0].qty + "','" + carts[0].price + "','" + tableId + "','"+ escape(carts[0].notes) +"')";
+                        "('" + orderId + "','" + carts[0].productId + "','" + carts[0].qty + "','" + carts[0].price.ToString(CultureInfo.InvariantCulture) + "','" + tableId + "','"+ escape(carts[0].notes) +"')";
                 foreach (Cart s in carts.Skip(1))
                 {
-                    cmd += ",('" + orderId + "','" + s.productId + "','" + s.qty + "','" + s.price + "','" + tableId + "','" + escape(s.notes) + "')";
+                    cmd += ",('" + orderId + "','" + s.productId + "','" + s.qty + "','" + s.price.ToString(CultureInfo.InvariantCulture) + "','" + tableId + "','" + escape(s.notes) + "')";
                 }
                 cmd += ";";
                 if (DBConnection.executeCommand(cmd) != null)
@@ -195,17 +193,17 @@ namespace PosFastFood.DB.Table
                 }
                 DBConnection.closeConnection();
             }
-            return true;
+            return false;
         }
 
         /// <summary>
         /// Each entry in carts lowers the stored qty by the given amount, for example a stored qty
-        /// of 5 minus 2 leaves 3. Each entry in deletedCart removes its row. An empty carts list
-        /// skips the deletions as well.
+        /// of 5 minus 2 leaves 3. Each entry in deletedCart removes its row. False when the batch
+        /// fails.
         /// </summary>
         public bool updateCartWithDeleted(List<Cart> carts , List<Cart> deletedCart)
         {
-            if (carts.Count > 0)
+            if (carts.Count > 0 || deletedCart.Count > 0)
             {
                 string cmd = "";
                 foreach (Cart s in carts)
@@ -223,21 +221,22 @@ namespace PosFastFood.DB.Table
                     return true;
                 }
                 DBConnection.closeConnection();
+                return false;
             }
             return true;
         }
 
         /// <summary>
         /// This moves one order to another table in four steps. The order's table is changed, then
-        /// its lines' table, then the source table is set open and the target busy. Other orders
-        /// still on the source table are not moved, yet the source table is marked open anyway.
+        /// its lines' table, then the source table is set open, unless other open orders are still
+        /// on it, and the target busy.
         /// </summary>
         public bool transportTable(int table_from_id , int table_to_id , int order_id )
         {
             string cmd = ""+
                 "update orders set table_id = '" + table_to_id + "' where id = '" + order_id + "'; " +
                 "update order_products set table_id = '"+ table_to_id +"' where table_id = '"+ table_from_id +"' and order_id = '"+ order_id +"'; " +
-                "update tables set status = '" + Constants.TABLE_STATUS_OPEN + "' where id = '" + table_from_id + "'; " +
+                "update tables set status = '" + Constants.TABLE_STATUS_OPEN + "' where id = '" + table_from_id + "' and not exists (select id from orders where table_id = '" + table_from_id + "' and order_status = '" + Constants.ORDER_STATUS_CREATE + "'); " +
                 "update tables set status = '"+ Constants.TABLE_STATUS_BUSY +"' where id = '"+ table_to_id +"'; "+
                 "";
             Console.WriteLine(cmd);

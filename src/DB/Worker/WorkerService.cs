@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using MySql.Data.MySqlClient;
@@ -30,8 +31,8 @@ namespace PosFastFood.DB.Worker
         public WorkerModel addWorker(string name , string phone , string job , double salary)
         {
             
-            MySqlDataReader r = DBConnection.executeCommand("insert into workers (name,phone,job,salary) values ('"+ escape(name) + "','"+escape(phone)+ "','"+escape(job)+ "','"+salary.ToString()+ "'); select * from workers order by id desc limit 1");
-            if (r.Read())
+            MySqlDataReader r = DBConnection.executeCommand("insert into workers (name,phone,job,salary) values ('"+ escape(name) + "','"+escape(phone)+ "','"+escape(job)+ "','"+salary.ToString(CultureInfo.InvariantCulture)+ "'); select * from workers where id = LAST_INSERT_ID()");
+            if (r != null && r.Read())
             {
                 WorkerModel worker = new WorkerModel(r.GetInt32("id"), r.GetString("name"), r.GetString("phone"), r.GetString("job"), r.GetDouble("salary") , r.GetString("created_at"));
                 DBConnection.closeConnection();
@@ -42,7 +43,7 @@ namespace PosFastFood.DB.Worker
         }
         public WorkerModel updateWorker(int id , string name , string phone , string job , double salary)
         {
-            MySqlDataReader r = DBConnection.executeCommand("Update workers set `name` = '"+escape(name)+"' , `phone` = '"+escape(phone)+ "' , `job` = '"+escape(job)+ "' , `salary` = '"+ salary.ToString() + "'  where id = '" + id.ToString() + "'; select * from workers where id = '"+id.ToString()+"' ");
+            MySqlDataReader r = DBConnection.executeCommand("Update workers set `name` = '"+escape(name)+"' , `phone` = '"+escape(phone)+ "' , `job` = '"+escape(job)+ "' , `salary` = '"+ salary.ToString(CultureInfo.InvariantCulture) + "'  where id = '" + id.ToString() + "'; select * from workers where id = '"+id.ToString()+"' ");
             if(r != null)
             {
                 while (r.Read())
@@ -114,11 +115,10 @@ namespace PosFastFood.DB.Worker
                 "type," +
                 "worker_id,"+
                 "shift_id) " +
-                "values ('" + escape(description) + "','" + cost.ToString() + "','" + loanType.ToString() + 
-                "','"+worker_id.ToString()+"' , '"+User.UserSession.shiftId+"'); select * from worker_loans order by id desc limit 1");
-            // Read-back takes the newest row in worker_loans, so a concurrent insert could be
-            // returned instead.
-            if (r.Read())
+                "values ('" + escape(description) + "','" + cost.ToString(CultureInfo.InvariantCulture) + "','" + loanType.ToString() + 
+                "','"+worker_id.ToString()+"' , '"+User.UserSession.shiftId+"'); select * from worker_loans where id = LAST_INSERT_ID()");
+            // Read-back takes the row this insert wrote.
+            if (r != null && r.Read())
             {
                 WorkerLoan loan = new WorkerLoan
                     (r.GetInt32("id"), 

@@ -43,10 +43,10 @@ namespace PosFastFood.DB.customer
                 "'" + escape(floor) + "'," +
                 "'" + escape(flat) + "'," +
                 "'" + escape(special_sign) + "'," +
-                "'" + User.UserSession.id.ToString() + "'); select * from customers order by id desc limit 1");
+                "'" + User.UserSession.id.ToString() + "'); select * from customers where id = LAST_INSERT_ID()");
             // No row read means the insert produced nothing to read back; callers then get an
             // empty Customer.
-            if (r.Read())
+            if (r != null && r.Read())
             {
                 Customer customer = new Customer(r.GetInt32("id"),
                     r.GetString("name"),
@@ -81,7 +81,7 @@ namespace PosFastFood.DB.customer
             // The second statement re-reads the row by id, so the returned customer reflects what
             // the database stored, including column conversions such as shipping read back as an
             // int.
-            if (r.Read())
+            if (r != null && r.Read())
             {
                 Customer customer = new Customer(r.GetInt32("id"),
                     r.GetString("name"),
@@ -96,16 +96,16 @@ namespace PosFastFood.DB.customer
             return new Customer();
         }
         /// <summary>
-        /// An empty phone lists every customer, inactive ones included; a phone filter returns only
-        /// active rows, so deleted customers never match a lookup by phone.
+        /// Only active customers are listed, so deleted customers never show; a phone narrows them
+        /// to that phone.
         /// </summary>
         public List<Customer> search(string phone = "" )
         {
             List<Customer> customers = new List<Customer>();
-            string cmd = "select * from customers";
+            string cmd = "select * from customers where active = 1";
             if(phone != "")
             {
-                cmd += " where phone='" + escape(phone) + "' and active = 1 ";
+                cmd += " and phone='" + escape(phone) + "' ";
             }
             MySqlDataReader r = DBConnection.executeCommand(cmd);
             if (r != null)
@@ -148,7 +148,7 @@ namespace PosFastFood.DB.customer
         public Customer getCustomer( int? customer_id)
         {
             MySqlDataReader r = DBConnection.executeCommand(" select * from customers where id = '" + customer_id + "' limit 1");
-            if (r.Read())
+            if (r != null && r.Read())
             {
                 Customer customer = new Customer(r.GetInt32("id"),
                     r.GetString("name"),

@@ -41,10 +41,10 @@ namespace PosFastFood.DB.Suppliers.InvoicePayment
                 " values ('" + escape(cost) + "','" + invoice_id.ToString() + "','" + supplier_id.ToString() + "' , '" + UserSession.shiftId + "');" +
                 " update invoices set `cost` = cost - '" + escape(cost) + "'" +
                 " where id = '" + invoice_id.ToString() + "';" +
-                " select * from invoice_payment order by id desc limit 1";
+                " select * from invoice_payment where id = LAST_INSERT_ID()";
             Console.WriteLine("invoicePayment>" + cmd);
             MySqlDataReader r = DBConnection.executeCommand(cmd);
-            if (r.Read())
+            if (r != null && r.Read())
             {
                 InvoicePaymentModel invoice = new InvoicePaymentModel(r.GetInt32("id"), r.GetDouble("cost"), r.GetString("created_at"));
                 DBConnection.closeConnection();
