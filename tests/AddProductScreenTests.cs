@@ -1,3 +1,4 @@
+using PosFastFood.barcode;
 using PosFastFood.Screens.dialog;
 using PosFastFood.Screens.pos.barcode;
 using PosFastFood.Screens.products;
@@ -48,6 +49,13 @@ namespace PosFastFood.Tests
             var store = new ReportProductStore();
             Ui.Type(store, "tb_search", "5901234123457");
             Assert.Equal("30", Ui.Text(store, "tb_store"));
+        }
+
+        [Fact]
+        public void TheBarcodeTextTakesTheParitySetsOfItsFirstDigit()
+        {
+            Assert.Equal("4AKGDSL*dddjdb+", EAN13Class.EAN13("400638133393"));
+            Assert.Equal("7AKAKAK*aaaaad+", EAN13Class.EAN13("700000000000"));
         }
 
         [Fact]

@@ -54,6 +54,28 @@ namespace PosFastFood.Tests
         }
 
         [Fact]
+        public void TheDelayedFiltersShowACustomerAsUpdatedAndNoLongerOnceDeleted()
+        {
+            Db.Exec("insert into customers (name, phone, shipping, active) values ('Sara', '0100', 15, 1), ('Omar', '0111', 10, 1), ('Gone', '0112', 0, 0)");
+            var screen = new CustomersScreen();
+            Assert.Equal(new[] { "Sara", "Omar" }, Ui.Rows(screen, "gv_customers").ConvertAll(r => r[1]));
+            Ui.Call(screen, "gv_customers_CellMouseClick", null, Row(0));
+            Ui.Type(screen, "tb_name", "Salma");
+            Ui.Shown(() => Ui.Click(screen, "btn_update_Click"));
+            Ui.Type(screen, "tb_search_name", "Sa");
+            Ui.Click(screen, "_tmrDelayPhoneSearch_Tick");
+            Assert.Equal(new[] { "Salma" }, Ui.Rows(screen, "gv_customers").ConvertAll(r => r[1]));
+
+            Ui.Search(screen, "01");
+            Ui.Click(screen, "_tmrDelaySearch_Tick");
+            Ui.Call(screen, "gv_customers_CellMouseClick", null, Row(1));
+            Ui.Shown(() => Ui.Click(screen, "btn_delete_Click"));
+            Ui.Search(screen, "011");
+            Assert.Equal(new[] { "الرقم ليس موجود" }, Ui.Shown(() => Ui.Click(screen, "_tmrDelaySearch_Tick")));
+            Assert.Empty(Ui.Rows(screen, "gv_customers"));
+        }
+
+        [Fact]
         public void ACustomerWithoutANumericShippingIsRefused()
         {
             var screen = new CustomersScreen();
@@ -76,8 +98,11 @@ namespace PosFastFood.Tests
             var addOns = new NotesScreen();
             addOns.pageType(NotesType.ADDITION);
             Ui.Type(addOns, "tb_name", "cheese");
-            Ui.Type(addOns, "tb_price", "0");
-            Assert.Equal(new[] { "من فضلك قم بادخال سعر صحيح" }, Ui.Shown(() => Ui.Click(addOns, "btn_submit_Click")));
+            foreach (var price in new[] { "0", "-5", "2.5" })
+            {
+                Ui.Type(addOns, "tb_price", price);
+                Assert.Equal(new[] { "من فضلك قم بادخال سعر صحيح" }, Ui.Shown(() => Ui.Click(addOns, "btn_submit_Click")));
+            }
             Ui.Type(addOns, "tb_price", "5");
             Ui.Shown(() => Ui.Click(addOns, "btn_submit_Click"));
 
@@ -102,6 +127,12 @@ namespace PosFastFood.Tests
             Ui.Type(screen, "tb_store", "20");
             Assert.Equal(new[] { "تم الحفظ بنجاح" }, Ui.Shown(() => Ui.Click(screen, "btn_update_Click")));
             Assert.Equal("6 20", Db.Scalar("select concat(price, ' ', qty) from products where barcode = '222'"));
+
+            Ui.Type(screen, "tb_store", "");
+            Assert.Equal(new[] { "من فضلك قم بادخال العدد بشكل سليم" }, Ui.Shown(() => Ui.Click(screen, "btn_update_Click")));
+            Ui.Type(screen, "tb_search", "22");
+            Assert.Empty(Ui.Rows(screen, "gv_product"));
+            Assert.Empty(Ui.Shown(() => Ui.Click(screen, "btn_update_Click")));
         }
 
         [Fact]

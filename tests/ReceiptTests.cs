@@ -1,8 +1,10 @@
 using PosFastFood.Base;
 using PosFastFood.DB.customer;
 using PosFastFood.DB.Order;
+using PosFastFood.DB.User;
 using PosFastFood.printing.order;
 using System;
+using System.Linq;
 using Xunit;
 
 namespace PosFastFood.Tests
@@ -71,6 +73,23 @@ namespace PosFastFood.Tests
             Assert.Contains("Service:12", text);
             Assert.Contains("Total:126", text);
             Assert.DoesNotContain("Balance", text);
+        }
+
+        [Fact]
+        public void ALongAddressWrapsInsideThePageAndTheArabicTableFooterPutsThePhonesUnderItsText()
+        {
+            English();
+            var order = DeliveryOrder();
+            order.customer.street = string.Join(" ", Enumerable.Range(10, 50).Select(i => "w" + i));
+            string text = Pdf.Printed(() => Assert.True(OrderPrinter.print(order)));
+            Assert.All(Enumerable.Range(10, 50), i => Assert.Contains("w" + i, text));
+
+            Constants.LANGUAGE = "ar";
+            UserSession.footerText = "Thanks";
+            UserSession.phone1 = "0111";
+            var table = new Order { shift_order_no = 3, order_type = Constants.ORDER_TYPE_TABLE, sub_total = 100, service = 12, tax = 14, total = 126 };
+            table.carts.Add(new Cart(1, "Pizza", 50, 0, 2, ""));
+            Assert.EndsWith("Thanks0111", Pdf.Printed(() => Assert.True(OrderPrinter.print(table, true))));
         }
 
         [Fact]

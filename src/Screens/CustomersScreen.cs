@@ -290,6 +290,7 @@ namespace PosFastFood.Screens
             if (result && rowIndex < gv_customers.Rows.Count)
             {
                 helperForm.showMessage("تم الحذف بنجاح");
+                customersCore.RemoveAll(deleted => deleted.id == customerId);
                 gv_customers.Rows.RemoveAt(rowIndex);
                 resetSelected();
             }
@@ -336,9 +337,12 @@ namespace PosFastFood.Screens
                     gv_customers.Rows[rowIndex].Cells[8].Value = tb_flat.Text;
                     gv_customers.Rows[rowIndex].Cells[9].Value = tb_special_sign.Text;
                     helperForm.showMessage("تم التعديل بنجاح");
-                    // The returned customer replaces the selection so that submit hands back the
-                    // stored values.
+                    // The returned customer replaces the selection, and its entry in the unfiltered
+                    // copy, so that submit and the delayed filters hand back the stored values.
                     customer = customerCompair;
+                    int coreIndex = customersCore.FindIndex(updated => updated.id == customerCompair.id);
+                    if (coreIndex >= 0)
+                        customersCore[coreIndex] = customerCompair;
                     setCustomer();
                 }
             }

@@ -79,7 +79,7 @@ namespace PosFastFood.barcode
                                 case 2:
                                 case 5:
                                 case 6:
-                                case 4:
+                                case 7:
                                     a = true;
                                     break;
                             }

@@ -60,7 +60,7 @@ namespace PosFastFood.Screens.dialog
 
         private void tb_delivered_TextChanged(object sender, EventArgs e)
         {
-            if (tb_delivered.Text.Trim().Length == 0)
+            if (!helperForm.validNumberWithoutMessage(tb_delivered.Text))
             {
                 this.lbl_delivered.Text = "0";
                 this.lbl_reset.Text = "0";

@@ -71,6 +71,7 @@ namespace PosFastFood.Screens.dialog
                     {
                         ReportProductStore reportProductStore = new ReportProductStore();
                         reportProductStore.ShowDialog();
+                        reportProductStore.Dispose();
                     }
                     else if ((page as PosBarCodeScreen).dialog_passowrd_type == Constants.WORKERS)
                     {
@@ -135,23 +136,26 @@ namespace PosFastFood.Screens.dialog
         }
 
         /// <summary>
-        /// Each opener blocks in ShowDialog until the opened screen closes.
+        /// Each opener blocks in ShowDialog until the opened screen closes, then disposes it.
         /// </summary>
         private void openWorkerScreen()
         {
             WorkersScreen workersScreen = new WorkersScreen();
             workersScreen.ShowDialog();
+            workersScreen.Dispose();
         }
         private void openShiftSummaryScreen()
         {
             ShiftSummaryScreen shiftSummary = new ShiftSummaryScreen();
             shiftSummary.ShowDialog();
+            shiftSummary.Dispose();
         }
 
         private void openSuppliersScreen()
         {
             SuppliersScreen suppliersScreen = new SuppliersScreen();
             suppliersScreen.ShowDialog();
+            suppliersScreen.Dispose();
         }
 
         private void tb_password_KeyPress(object sender, KeyPressEventArgs e)

@@ -82,11 +82,11 @@ namespace PosFastFood.Screens.notes
             {
                 if (notesType.Equals(NotesType.ADDITION))
                 {
-                    double price;
-                    // If parsing fails, price stays 0, so unreadable text is rejected the same way
-                    // as a zero price. A negative price still passes this check.
-                    double.TryParse(tb_price.Text, out price);
-                    if (price == 0)
+                    int price;
+                    // If parsing fails, price stays 0, so unreadable or fractional text is rejected
+                    // the same way as a zero or negative price, which the lists would not show.
+                    int.TryParse(tb_price.Text, out price);
+                    if (price <= 0)
                     {
                         MessageBox.Show("من فضلك قم بادخال سعر صحيح");
                         return false;

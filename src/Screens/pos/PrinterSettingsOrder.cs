@@ -79,6 +79,7 @@ namespace PosFastFood.Screens.pos
                 // The logo is a fixed heightImage square roughly centred on widthScreen. Its
                 // height plus margin becomes the offset for every later header row.
                 e.Graphics.DrawImage(img, new Rectangle((int)(widthScreen / 2 - margin * 2 - marginInvoice + 5), (int)margin, heightImage, heightImage));
+                img.Dispose();
                 fontImage.Height = heightImage + margin;
             }
             else
@@ -130,13 +131,13 @@ namespace PosFastFood.Screens.pos
             }
         }
         /// <summary>
-        /// Maps each digit to the Arabic-Indic digit at the same offset from '0', so "Flat 12"
-        /// becomes "Flat ١٢". Other characters pass through unchanged.
+        /// Maps each digit 0-9 to the Arabic-Indic digit at the same offset from '0', so "Flat 12"
+        /// becomes "Flat ١٢". Other characters, other digits among them, pass through unchanged.
         /// </summary>
         public string ConvertNumbersToArabic(string input)
         {
             char[] arabicDigits = new char[] { '٠', '١', '٢', '٣', '٤', '٥', '٦', '٧', '٨', '٩' };
-            return new string(input.Select(c => char.IsDigit(c) ? arabicDigits[c - '0'] : c).ToArray());
+            return new string(input.Select(c => c >= '0' && c <= '9' ? arabicDigits[c - '0'] : c).ToArray());
         }
         /// <summary>
         /// Joins the building, street and area, then the floor and flat, with " - ". Null or empty
@@ -235,10 +236,9 @@ namespace PosFastFood.Screens.pos
                     customerHeight += addHeightLine() + fontCustomerAddress.Height;
 
 
-                    // The wrapping width uses the full width minus both margins, while lines are
-                    // drawn after the "Address: " label. This lets a line reach past the label
-                    // width.
-                    int wrapWidth = (int)(widthScreen - (margin * 2));
+                    // Lines are drawn after the "Address: " label, so they wrap in the full width
+                    // less both margins and the label.
+                    int wrapWidth = (int)(widthScreen - (margin * 2) - fontCustomerAddress.Width);
 
 
                     List<string> lines = WrapText(notes, font, wrapWidth, e.Graphics);

@@ -84,6 +84,7 @@ namespace PosFastFood.Screens.pos
                 e.Graphics.DrawImage(image, new Rectangle(
                     (int)(widthScreen / 2 - margin * 2 - marginInvoice + 5), (int)margin,
                     heightImage, heightImage));
+                image.Dispose();
                 // The next text starts below the logo. It uses the logo's fixed height of
                 // heightImage plus the top margin.
                 fontImage.Height = heightImage + margin;
@@ -463,14 +464,13 @@ namespace PosFastFood.Screens.pos
                 this.fontService.Height + this.fontTax.Height + this.fontDiscount.Height + fileHeader);
             addInvoiceFooter(productsHeight + fontSubTotal.Height +
                 fontService.Height + fontTax.Height + fontDiscount.Height + fontTotal.Height + fileHeader);
-            // The phones row is placed using fontDelivery and fontDeposit, which this table footer
-            // never measures itself.
+            // The phones row goes under the footer text, and the QR code under the phones.
             addPhones(this.productsHeight + this.fontSubTotal.Height +
-                this.fontDelivery.Height +
+                this.fontService.Height +
                 this.fontDiscount.Height + this.fontTax.Height +
-                this.fontDeposit.Height + this.fontTotal.Height + this.fontFooter.Height + fileHeader);
+                this.fontTotal.Height + this.fontFooter.Height + fileHeader);
             addQrCode(productsHeight + fontSubTotal.Height +
-                fontService.Height + fontTax.Height + fontDiscount.Height + fontTotal.Height + this.fontFooter.Height + fileHeader);
+                fontService.Height + fontTax.Height + fontDiscount.Height + fontTotal.Height + this.fontFooter.Height + this.fontPhones.Height + fileHeader);
         }
 
 
@@ -508,6 +508,7 @@ namespace PosFastFood.Screens.pos
                     (int)(widthScreen / 2 - margin * 2 - marginInvoice + 5),
                     (int)height,
                     sizeBarCode, sizeBarCode));
+                image.Dispose();
                 // The stored height is the QR size plus margin, so whatever is drawn below clears
                 // the image.
                 fontBarCode.Height = sizeBarCode + margin;

@@ -123,6 +123,11 @@ namespace PosFastFood.Screens.reportProductStore
                         productSelectedIndex++;
                     }
                 });
+                if (this.products.Count == 0)
+                {
+                    drawProducts();
+                    clearAll();
+                }
             }
         }
 
@@ -132,9 +137,9 @@ namespace PosFastFood.Screens.reportProductStore
             {
                 return;
             }
-            // The price must pass isNumeric and the wholesale price must pass isDouble before
-            // anything is parsed or saved.
-            if (!utils.isNumeric(tb_price.Text) || !utils.isDouble(tb_wholesale_price.Text))
+            // The price must pass isNumeric and isDouble, the wholesale price isDouble and the
+            // quantity must be a whole number before anything is parsed or saved.
+            if (!utils.isNumeric(tb_price.Text) || !utils.isDouble(tb_price.Text) || !utils.isDouble(tb_wholesale_price.Text) || !int.TryParse(tb_store.Text, out _))
             {
                 helperForm.erorrMessageNotNumber();
             }

@@ -79,7 +79,10 @@ namespace PosFastFood.printing.order
             string file = UserSession.previewImage(UserSession.qrcode);
             if (file != "" && File.Exists(file))
             {
-                e.Graphics.DrawImage(new Bitmap(file), new Rectangle((int)(widthScreen / 2 - sizeBarCode / 2), (int)height, sizeBarCode, sizeBarCode));
+                using (Bitmap image = new Bitmap(file))
+                {
+                    e.Graphics.DrawImage(image, new Rectangle((int)(widthScreen / 2 - sizeBarCode / 2), (int)height, sizeBarCode, sizeBarCode));
+                }
                 fontBarCode.Height = sizeBarCode + margin;
             }
         }
