@@ -63,7 +63,7 @@ namespace PosFastFood.Tests
             Ui.Type(screen, "tb_name", "Salma");
             Ui.Shown(() => Ui.Click(screen, "btn_update_Click"));
             Ui.Type(screen, "tb_search_name", "Sa");
-            Ui.Click(screen, "_tmrDelayPhoneSearch_Tick");
+            Ui.Click(screen, "_tmrDelayNameSearch_Tick");
             Assert.Equal(new[] { "Salma" }, Ui.Rows(screen, "gv_customers").ConvertAll(r => r[1]));
 
             Ui.Search(screen, "01");

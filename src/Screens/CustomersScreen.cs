@@ -22,8 +22,8 @@ namespace PosFastFood.Screens
         public Customer customer;
         private Timer _tmrDelaySearch;
         private const int DelayedTextChangedTimeout = 1000; // 1 second
-        private Timer _tmrPhoneDelaySearch;
-        private const int DelayedPhoneTextChangedTimeout = 1000; // 1 second
+        private Timer _tmrNameDelaySearch;
+        private const int DelayedNameTextChangedTimeout = 1000; // 1 second
         private IContainer components;
         private DataGridView gv_customers;
         private Label label1;
@@ -387,18 +387,18 @@ namespace PosFastFood.Screens
 
         private void tb_search_name_TextChanged(object sender, EventArgs e)
         {
-            if (_tmrPhoneDelaySearch != null)
-                _tmrPhoneDelaySearch.Stop();
-            if (_tmrPhoneDelaySearch == null)
+            if (_tmrNameDelaySearch != null)
+                _tmrNameDelaySearch.Stop();
+            if (_tmrNameDelaySearch == null)
             {
-                _tmrPhoneDelaySearch = new Timer();
-                _tmrPhoneDelaySearch.Tick += new EventHandler(_tmrDelayPhoneSearch_Tick);
-                _tmrPhoneDelaySearch.Interval = DelayedPhoneTextChangedTimeout;
+                _tmrNameDelaySearch = new Timer();
+                _tmrNameDelaySearch.Tick += new EventHandler(_tmrDelayNameSearch_Tick);
+                _tmrNameDelaySearch.Interval = DelayedNameTextChangedTimeout;
             }
-            _tmrPhoneDelaySearch.Start();
+            _tmrNameDelaySearch.Start();
         }
 
-        private void _tmrDelayPhoneSearch_Tick(object sender, EventArgs e)
+        private void _tmrDelayNameSearch_Tick(object sender, EventArgs e)
         {
             if (search != tb_search_name.Text && tb_search_name.Text.Trim().Length != 0)
             {
@@ -412,7 +412,7 @@ namespace PosFastFood.Screens
                 });
                 displayCustomers();
             }
-            _tmrPhoneDelaySearch.Stop();
+            _tmrNameDelaySearch.Stop();
         }
 
         protected override void Dispose(bool disposing)
