@@ -142,7 +142,7 @@ namespace PosFastFood.Tests
             var screen = new ExpensesReportScreen();
             screen.currentShift(UserSession.shiftId);
             screen.showReport();
-            Assert.Equal(new[] { "gas", "bread" }, Ui.Rows(screen, "gv_cart").ConvertAll(r => r[1]));
+            Assert.Equal(new[] { "gas", "bread" }, Ui.Rows(screen, "gv_expenses").ConvertAll(r => r[1]));
             Assert.StartsWith("5.5 ", Ui.Text(screen, "lbl_total_expenses"));
         }
 

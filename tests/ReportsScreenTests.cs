@@ -70,7 +70,7 @@ namespace PosFastFood.Tests
             string total = "";
             Assert.Equal(new[] { "ExpensesReportScreen" }, Ui.Shown(() => Ui.Click(screen, "btn_expenses_Click"), shown =>
             {
-                rows = Ui.Rows(shown, "gv_cart").ConvertAll(r => r[1]);
+                rows = Ui.Rows(shown, "gv_expenses").ConvertAll(r => r[1]);
                 total = Ui.Text(shown, "lbl_total_expenses");
             }));
             Assert.Equal(new[] { "rent", "gas" }, rows);

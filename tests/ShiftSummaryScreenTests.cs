@@ -38,7 +38,7 @@ namespace PosFastFood.Tests
             Assert.Equal(new[] { "Burger", "1", "10" }, Ui.Rows(screen, "gv_returns")[0]);
             Assert.Equal("1", Db.Scalar("select type from expenses where description = 'gas' and shift_id = 1"));
             var expenses = new System.Collections.Generic.List<string>();
-            Ui.Shown(() => Ui.Click(screen, "btn_expenses_Click"), shown => expenses = Ui.Rows(shown, "gv_cart").ConvertAll(row => row[1]));
+            Ui.Shown(() => Ui.Click(screen, "btn_expenses_Click"), shown => expenses = Ui.Rows(shown, "gv_expenses").ConvertAll(row => row[1]));
             Assert.Equal(new[] { "gas" }, expenses);
         }
 

@@ -35,11 +35,11 @@ namespace PosFastFood.Screens.reportProductStore
         private TextBox tb_store;
         private Label label3;
         private Button btn_update;
-        private DataGridViewTextBoxColumn total;
-        private DataGridViewTextBoxColumn order_no;
-        private DataGridViewTextBoxColumn name;
+        private DataGridViewTextBoxColumn product_id;
+        private DataGridViewTextBoxColumn product_name;
+        private DataGridViewTextBoxColumn product_price;
         private DataGridViewTextBoxColumn wholesale_price;
-        private DataGridViewTextBoxColumn cart_name;
+        private DataGridViewTextBoxColumn product_qty;
 
         public ReportProductStore()
         {
@@ -196,11 +196,11 @@ namespace PosFastFood.Screens.reportProductStore
             DataGridViewCellStyle columnHeadersStyle = new DataGridViewCellStyle();
             DataGridViewCellStyle rowHeadersStyle = new DataGridViewCellStyle();
             this.gv_product = new DataGridView();
-            this.total = new DataGridViewTextBoxColumn();
-            this.order_no = new DataGridViewTextBoxColumn();
-            this.name = new DataGridViewTextBoxColumn();
+            this.product_id = new DataGridViewTextBoxColumn();
+            this.product_name = new DataGridViewTextBoxColumn();
+            this.product_price = new DataGridViewTextBoxColumn();
             this.wholesale_price = new DataGridViewTextBoxColumn();
-            this.cart_name = new DataGridViewTextBoxColumn();
+            this.product_qty = new DataGridViewTextBoxColumn();
             this.lbl = new Label();
             this.tb_search = new TextBox();
             this.tb_price = new TextBox();
@@ -235,11 +235,11 @@ namespace PosFastFood.Screens.reportProductStore
             this.gv_product.ColumnHeadersDefaultCellStyle = columnHeadersStyle;
             this.gv_product.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.gv_product.Columns.AddRange(new DataGridViewColumn[] {
-            this.total,
-            this.order_no,
-            this.name,
+            this.product_id,
+            this.product_name,
+            this.product_price,
             this.wholesale_price,
-            this.cart_name});
+            this.product_qty});
             this.gv_product.EnableHeadersVisualStyles = false;
             this.gv_product.GridColor = Color.CornflowerBlue;
             this.gv_product.Location = new Point(0, 45);
@@ -262,28 +262,28 @@ namespace PosFastFood.Screens.reportProductStore
             this.gv_product.Size = new Size(1170, 705);
             this.gv_product.TabIndex = 9;
             // 
-            // total
+            // product_id
             // 
-            this.total.HeaderText = "#";
-            this.total.MinimumWidth = 6;
-            this.total.Name = "total";
-            this.total.ReadOnly = true;
+            this.product_id.HeaderText = "#";
+            this.product_id.MinimumWidth = 6;
+            this.product_id.Name = "product_id";
+            this.product_id.ReadOnly = true;
             // 
-            // order_no
+            // product_name
             // 
-            this.order_no.HeaderText = "منتج";
-            this.order_no.MinimumWidth = 6;
-            this.order_no.Name = "order_no";
-            this.order_no.ReadOnly = true;
+            this.product_name.HeaderText = "منتج";
+            this.product_name.MinimumWidth = 6;
+            this.product_name.Name = "product_name";
+            this.product_name.ReadOnly = true;
             // 
-            // name
+            // product_price
             // 
-            this.name.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-            this.name.FillWeight = 64.17113F;
-            this.name.HeaderText = "السعر";
-            this.name.MinimumWidth = 6;
-            this.name.Name = "name";
-            this.name.ReadOnly = true;
+            this.product_price.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            this.product_price.FillWeight = 64.17113F;
+            this.product_price.HeaderText = "السعر";
+            this.product_price.MinimumWidth = 6;
+            this.product_price.Name = "product_price";
+            this.product_price.ReadOnly = true;
             // 
             // wholesale_price
             // 
@@ -292,14 +292,14 @@ namespace PosFastFood.Screens.reportProductStore
             this.wholesale_price.Name = "wholesale_price";
             this.wholesale_price.ReadOnly = true;
             // 
-            // cart_name
+            // product_qty
             // 
-            this.cart_name.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-            this.cart_name.FillWeight = 151.1335F;
-            this.cart_name.HeaderText = "الكمية";
-            this.cart_name.MinimumWidth = 6;
-            this.cart_name.Name = "cart_name";
-            this.cart_name.ReadOnly = true;
+            this.product_qty.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            this.product_qty.FillWeight = 151.1335F;
+            this.product_qty.HeaderText = "الكمية";
+            this.product_qty.MinimumWidth = 6;
+            this.product_qty.Name = "product_qty";
+            this.product_qty.ReadOnly = true;
             // 
             // lbl
             // 

@@ -23,8 +23,8 @@ namespace PosFastFood.Screens.reportsLog
         double total_expenses = 0;
 
         private System.ComponentModel.IContainer components = null;
-        private DataGridView gv_cart;
-        private DataGridViewTextBoxColumn total;
+        private DataGridView gv_expenses;
+        private DataGridViewTextBoxColumn id;
         private DataGridViewTextBoxColumn description;
         private DataGridViewTextBoxColumn cost;
         private DataGridViewTextBoxColumn date;
@@ -50,7 +50,7 @@ namespace PosFastFood.Screens.reportsLog
         }
         private void AfterEverythingElseLoaded(object sender, EventArgs e)
         {
-            gv_cart.ClearSelection();
+            gv_expenses.ClearSelection();
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace PosFastFood.Screens.reportsLog
         public void showReport()
         {
             this.total_expenses = 0;
-            gv_cart.Rows.Clear();
+            gv_expenses.Rows.Clear();
             List<ExpensesModel> expensesModels = new List<ExpensesModel>();
             if (shift_id == -1)
             {
@@ -73,9 +73,7 @@ namespace PosFastFood.Screens.reportsLog
             foreach (ExpensesModel expensesModel in expensesModels)
             {
                 this.total_expenses = this.total_expenses + expensesModel.cost;
-                // The first column is headed "#" and holds the expense id, even though its field
-                // is named total.
-                gv_cart.Rows.Add(expensesModel.id
+                gv_expenses.Rows.Add(expensesModel.id
                     , expensesModel.description
                     , expensesModel.cost
                     , expensesModel.created_at);
@@ -107,48 +105,48 @@ namespace PosFastFood.Screens.reportsLog
             DataGridViewCellStyle alternatingRowsStyle = new DataGridViewCellStyle();
             DataGridViewCellStyle columnHeadersStyle = new DataGridViewCellStyle();
             DataGridViewCellStyle rowHeadersStyle = new DataGridViewCellStyle();
-            this.gv_cart = new DataGridView();
-            this.total = new DataGridViewTextBoxColumn();
+            this.gv_expenses = new DataGridView();
+            this.id = new DataGridViewTextBoxColumn();
             this.description = new DataGridViewTextBoxColumn();
             this.cost = new DataGridViewTextBoxColumn();
             this.date = new DataGridViewTextBoxColumn();
             this.lbl_total_expenses = new Label();
-            ((System.ComponentModel.ISupportInitialize)(this.gv_cart)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gv_expenses)).BeginInit();
             this.SuspendLayout();
             // 
-            // gv_cart
+            // gv_expenses
             // 
-            this.gv_cart.AllowUserToAddRows = false;
-            this.gv_cart.AllowUserToDeleteRows = false;
-            this.gv_cart.AllowUserToResizeColumns = false;
-            this.gv_cart.AllowUserToResizeRows = false;
+            this.gv_expenses.AllowUserToAddRows = false;
+            this.gv_expenses.AllowUserToDeleteRows = false;
+            this.gv_expenses.AllowUserToResizeColumns = false;
+            this.gv_expenses.AllowUserToResizeRows = false;
             alternatingRowsStyle.BackColor = SystemColors.Control;
             alternatingRowsStyle.WrapMode = DataGridViewTriState.True;
-            this.gv_cart.AlternatingRowsDefaultCellStyle = alternatingRowsStyle;
-            this.gv_cart.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom)
+            this.gv_expenses.AlternatingRowsDefaultCellStyle = alternatingRowsStyle;
+            this.gv_expenses.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom)
             | AnchorStyles.Left)
             | AnchorStyles.Right)));
-            this.gv_cart.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            this.gv_cart.BackgroundColor = SystemColors.Control;
+            this.gv_expenses.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            this.gv_expenses.BackgroundColor = SystemColors.Control;
             columnHeadersStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             columnHeadersStyle.BackColor = SystemColors.Highlight;
             columnHeadersStyle.Font = new Font("Segoe UI", 10.2F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
             columnHeadersStyle.ForeColor = Color.White;
             columnHeadersStyle.WrapMode = DataGridViewTriState.True;
-            this.gv_cart.ColumnHeadersDefaultCellStyle = columnHeadersStyle;
-            this.gv_cart.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.gv_cart.Columns.AddRange(new DataGridViewColumn[] {
-            this.total,
+            this.gv_expenses.ColumnHeadersDefaultCellStyle = columnHeadersStyle;
+            this.gv_expenses.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.gv_expenses.Columns.AddRange(new DataGridViewColumn[] {
+            this.id,
             this.description,
             this.cost,
             this.date});
-            this.gv_cart.EnableHeadersVisualStyles = false;
-            this.gv_cart.GridColor = Color.CornflowerBlue;
-            this.gv_cart.Location = new Point(0, 45);
-            this.gv_cart.MultiSelect = false;
-            this.gv_cart.Name = "gv_cart";
-            this.gv_cart.ReadOnly = true;
-            this.gv_cart.RightToLeft = RightToLeft.Yes;
+            this.gv_expenses.EnableHeadersVisualStyles = false;
+            this.gv_expenses.GridColor = Color.CornflowerBlue;
+            this.gv_expenses.Location = new Point(0, 45);
+            this.gv_expenses.MultiSelect = false;
+            this.gv_expenses.Name = "gv_expenses";
+            this.gv_expenses.ReadOnly = true;
+            this.gv_expenses.RightToLeft = RightToLeft.Yes;
             rowHeadersStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             rowHeadersStyle.BackColor = Color.CornflowerBlue;
             rowHeadersStyle.Font = new Font("Segoe UI", 10.2F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
@@ -156,22 +154,22 @@ namespace PosFastFood.Screens.reportsLog
             rowHeadersStyle.SelectionBackColor = SystemColors.HighlightText;
             rowHeadersStyle.SelectionForeColor = SystemColors.HighlightText;
             rowHeadersStyle.WrapMode = DataGridViewTriState.True;
-            this.gv_cart.RowHeadersDefaultCellStyle = rowHeadersStyle;
-            this.gv_cart.RowHeadersVisible = false;
-            this.gv_cart.RowHeadersWidth = 51;
-            this.gv_cart.RowTemplate.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            this.gv_cart.RowTemplate.DefaultCellStyle.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.gv_cart.RowTemplate.Height = 24;
-            this.gv_cart.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            this.gv_cart.Size = new Size(800, 405);
-            this.gv_cart.TabIndex = 9;
+            this.gv_expenses.RowHeadersDefaultCellStyle = rowHeadersStyle;
+            this.gv_expenses.RowHeadersVisible = false;
+            this.gv_expenses.RowHeadersWidth = 51;
+            this.gv_expenses.RowTemplate.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            this.gv_expenses.RowTemplate.DefaultCellStyle.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.gv_expenses.RowTemplate.Height = 24;
+            this.gv_expenses.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            this.gv_expenses.Size = new Size(800, 405);
+            this.gv_expenses.TabIndex = 9;
             // 
-            // total
+            // id
             // 
-            this.total.HeaderText = "#";
-            this.total.MinimumWidth = 6;
-            this.total.Name = "total";
-            this.total.ReadOnly = true;
+            this.id.HeaderText = "#";
+            this.id.MinimumWidth = 6;
+            this.id.Name = "id";
+            this.id.ReadOnly = true;
             // 
             // description
             // 
@@ -216,14 +214,14 @@ namespace PosFastFood.Screens.reportsLog
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(800, 450);
             this.Controls.Add(this.lbl_total_expenses);
-            this.Controls.Add(this.gv_cart);
+            this.Controls.Add(this.gv_expenses);
             this.Name = "ExpensesReportScreen";
             this.ShowIcon = false;
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "تقارير المصروفات";
             this.WindowState = FormWindowState.Maximized;
             this.Activated += new EventHandler(this.ExpensesReportScreen_Activated);
-            ((System.ComponentModel.ISupportInitialize)(this.gv_cart)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gv_expenses)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
