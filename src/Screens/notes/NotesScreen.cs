@@ -47,24 +47,24 @@ namespace PosFastFood.Screens.notes
             notes.Clear();
             gv_notes.Rows.Clear();
             notes = noteservice.getNotes();
-            foreach (Notes category in notes)
+            foreach (Notes note in notes)
             {
                 // Notes and add-ons come from one list. A zero price marks a note and a positive
                 // price marks an add-on. A row with a negative price shows in neither.
-                if (NotesType.NOTES == notesType && category.price == 0)
+                if (NotesType.NOTES == notesType && note.price == 0)
                 {
                     gv_notes.Rows.Add(
-                        category.id,
-                        category.name,
-                        category.price
+                        note.id,
+                        note.name,
+                        note.price
                         );
                 }
-                else if (NotesType.ADDITION == notesType && category.price > 0)
+                else if (NotesType.ADDITION == notesType && note.price > 0)
                 {
                     gv_notes.Rows.Add(
-                        category.id,
-                        category.name,
-                        category.price
+                        note.id,
+                        note.name,
+                        note.price
                         );
                 }
             }
@@ -102,16 +102,16 @@ namespace PosFastFood.Screens.notes
             {
                 // For notes the price box is hidden and empty, and that empty text is passed as it
                 // is.
-                Notes category = noteservice.addNotes(tb_name.Text, tb_price.Text);
+                Notes note = noteservice.addNotes(tb_name.Text, tb_price.Text);
                 // An id of zero or less is taken to mean the save failed, and nothing is added to
                 // the grid.
-                if (category.id > 0)
+                if (note.id > 0)
                 {
                     helperForm.showMessage("تم الحفظ بنجاح");
                     gv_notes.Rows.Add(
-                         category.id,
-                         category.name,
-                         category.price
+                         note.id,
+                         note.name,
+                         note.price
                          );
                     resetData();
                 }
