@@ -36,7 +36,7 @@ namespace PosFastFood.Tests
             string printed = Pdf.Printed(() => Ui.Shown(() => Ui.Click(pos, "btn_pay_Click"), amount =>
             {
                 Ui.Type(amount, "tb_delivered", "200");
-                change = Ui.Text(amount, "lbl_reset");
+                change = Ui.Text(amount, "lbl_change");
                 Ui.Click(amount, "btn_confirm_Click");
             }));
             Assert.Equal("70", change);

@@ -23,7 +23,7 @@ namespace PosFastFood.Screens.dialog
             this.label2 = new System.Windows.Forms.Label();
             this.lbl_cost = new System.Windows.Forms.Label();
             this.lbl_delivered = new System.Windows.Forms.Label();
-            this.lbl_reset = new System.Windows.Forms.Label();
+            this.lbl_change = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // lbl_title
@@ -49,7 +49,7 @@ namespace PosFastFood.Screens.dialog
             this.tb_delivered.Name = "tb_delivered";
             this.tb_delivered.TextChanged += new System.EventHandler(this.tb_delivered_TextChanged);
             this.tb_delivered.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tb_delivered_KeyDown);
-            this.tb_delivered.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tb_amount_KeyPress);
+            this.tb_delivered.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tb_delivered_KeyPress);
             // 
             // label1
             // 
@@ -75,16 +75,16 @@ namespace PosFastFood.Screens.dialog
             resources.ApplyResources(this.lbl_delivered, "lbl_delivered");
             this.lbl_delivered.Name = "lbl_delivered";
             // 
-            // lbl_reset
+            // lbl_change
             // 
-            resources.ApplyResources(this.lbl_reset, "lbl_reset");
-            this.lbl_reset.Name = "lbl_reset";
+            resources.ApplyResources(this.lbl_change, "lbl_change");
+            this.lbl_change.Name = "lbl_change";
             // 
             // DialogAmount
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.lbl_reset);
+            this.Controls.Add(this.lbl_change);
             this.Controls.Add(this.lbl_delivered);
             this.Controls.Add(this.lbl_cost);
             this.Controls.Add(this.label2);
@@ -105,6 +105,6 @@ namespace PosFastFood.Screens.dialog
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label lbl_cost;
         private System.Windows.Forms.Label lbl_delivered;
-        private System.Windows.Forms.Label lbl_reset;
+        private System.Windows.Forms.Label lbl_change;
     }
 }

@@ -29,7 +29,7 @@ namespace PosFastFood.Screens.dialog
             this.tb_delivered.KeyDown += tb_delivered_KeyDown;
         }
 
-        private void tb_amount_KeyPress(object sender, KeyPressEventArgs e)
+        private void tb_delivered_KeyPress(object sender, KeyPressEventArgs e)
         {
 
 
@@ -63,7 +63,7 @@ namespace PosFastFood.Screens.dialog
             if (!helperForm.validNumberWithoutMessage(tb_delivered.Text))
             {
                 this.lbl_delivered.Text = "0";
-                this.lbl_reset.Text = "0";
+                this.lbl_change.Text = "0";
             }
 
             string delivered = this.tb_delivered.Text.ToString();
@@ -72,8 +72,8 @@ namespace PosFastFood.Screens.dialog
                 this.lbl_delivered.Text = delivered;
                 // Change is delivered minus cost, e.g. 200 - 130 = 70; a shortfall shows as
                 // negative, 100 - 130 = -30.
-                double reset = double.Parse(this.lbl_delivered.Text) - double.Parse(this.lbl_cost.Text);
-                this.lbl_reset.Text = reset.ToString();
+                double change = double.Parse(this.lbl_delivered.Text) - double.Parse(this.lbl_cost.Text);
+                this.lbl_change.Text = change.ToString();
             }
         }
 
