@@ -66,10 +66,10 @@ namespace PosFastFood.DB
         public bool closeShift(int shiftId)
         {
             DateTime time = DateTime.Parse(DateTime.Now.ToString());
-            string previousDate = time.ToString("yyyy-MM-dd HH:mm:ss");
-            string qty = $"Update shifts set `finished_at` = '{previousDate}' where id = '{shiftId.ToString()}'; update settings set shift_id = null; ";
-            Console.WriteLine(qty);
-            if (DBConnection.executeCommand(qty) != null)
+            string finishedAt = time.ToString("yyyy-MM-dd HH:mm:ss");
+            string query = $"Update shifts set `finished_at` = '{finishedAt}' where id = '{shiftId.ToString()}'; update settings set shift_id = null; ";
+            Console.WriteLine(query);
+            if (DBConnection.executeCommand(query) != null)
             {
                 DBConnection.closeConnection();
                 return true;
@@ -150,13 +150,13 @@ namespace PosFastFood.DB
             int service_type = 1, bool deleteBefore = true
             )
         {
-            var qty = "";
+            var query = "";
             if (deleteBefore)
             {
-                qty = "DELETE  FROM settings; ";
+                query = "DELETE  FROM settings; ";
             }
-            qty += $"insert into settings(name,shift_id,phone1,phone2,printer_name,service,tax,footer_text,store,wholesale,barcode,expire_date,image,qrcode,service_type) values ('{escape(shopName)}' , '{UserSession.shiftId.ToString()}' , '{escape(phone1)}' , '{escape(phone2)}' , '{escape(printerName)}','{escape(services)}','{escape(taxes)}','{escape(footerText)}','{allowStore.ToString()}' , '{wholePrice.ToString()}','{allowBarcode.ToString()}','{expireDate.ToString()}','{escape(imageLocation)}','{escape(imageQrCodeLocation)}','{service_type.ToString()}'); select * from settings limit 1; ";
-            var reader = DBConnection.executeCommand(qty);
+            query += $"insert into settings(name,shift_id,phone1,phone2,printer_name,service,tax,footer_text,store,wholesale,barcode,expire_date,image,qrcode,service_type) values ('{escape(shopName)}' , '{UserSession.shiftId.ToString()}' , '{escape(phone1)}' , '{escape(phone2)}' , '{escape(printerName)}','{escape(services)}','{escape(taxes)}','{escape(footerText)}','{allowStore.ToString()}' , '{wholePrice.ToString()}','{allowBarcode.ToString()}','{expireDate.ToString()}','{escape(imageLocation)}','{escape(imageQrCodeLocation)}','{service_type.ToString()}'); select * from settings limit 1; ";
+            var reader = DBConnection.executeCommand(query);
             if (reader != null && reader.Read())
             {
                 UserSession.updateSettings(

@@ -47,13 +47,13 @@ namespace PosFastFood.barcode
 
                 for (i = 2; i <= 6; i++)
                 {
-                    bool a = false;
+                    bool setA = false;
                     switch (i)
                     {
                         case 2:
                             if (firstChar >= 0 && firstChar <= 3)
                             {
-                                a = true;
+                                setA = true;
                             }
                             break;
                         case 3:
@@ -63,13 +63,13 @@ namespace PosFastFood.barcode
                                 case 4:
                                 case 7:
                                 case 8:
-                                    a = true;
+                                    setA = true;
                                     break;
                             }
                             break;
                         case 4: if (firstChar == 0 || firstChar == 1 || firstChar == 4 || firstChar == 5 || firstChar == 9)
                             {
-                                a = true;
+                                setA = true;
                             } 
                                 break;
                         case 5:
@@ -80,7 +80,7 @@ namespace PosFastFood.barcode
                                 case 5:
                                 case 6:
                                 case 7:
-                                    a = true;
+                                    setA = true;
                                     break;
                             }
                             break;
@@ -92,7 +92,7 @@ namespace PosFastFood.barcode
                                 case 6:
                                 case 8:
                                 case 9:
-                                    a = true;
+                                    setA = true;
                                     break;
                             }
                             break;
@@ -100,7 +100,7 @@ namespace PosFastFood.barcode
 
                     // Positions chosen by the switch use offset 65 ('A' to 'J'); the others use
                     // offset 75 ('K' to 'T').
-                    if (a)
+                    if (setA)
                     {
                         ean13 += ((char)(65 + Convert.ToInt32(chaine.Substring(i, 1)))).ToString();
                     }

@@ -206,11 +206,11 @@ namespace PosFastFood.Screens.pos
             if (customer.id > 0)
             {
                 String address = BuildFullAddress(customer);
-                string notes = address;
+                string addressText = address;
                 if (Constants.LANGUAGE == "ar")
                 {
 
-                    notes = ConvertNumbersToArabic(address);
+                    addressText = ConvertNumbersToArabic(address);
                 }
                 String customerName = "Customer Name: " + customer.name;
                 String customerPhone = "Customer Phone: " + customer.phone;
@@ -225,7 +225,7 @@ namespace PosFastFood.Screens.pos
                 customerHeight += fontCustomerName.Height + fontCustomerPhone.Height;
                 fontCustomerAddress = e.Graphics.MeasureString("Address: ", font);
 
-                if (!string.IsNullOrEmpty(notes))
+                if (!string.IsNullOrEmpty(addressText))
                 {
 
                     StringFormat f = new StringFormat();
@@ -241,7 +241,7 @@ namespace PosFastFood.Screens.pos
                     int wrapWidth = (int)(widthScreen - (margin * 2) - fontCustomerAddress.Width);
 
 
-                    List<string> lines = WrapText(notes, font, wrapWidth, e.Graphics);
+                    List<string> lines = WrapText(addressText, font, wrapWidth, e.Graphics);
 
 
                     e.Graphics.DrawString("Address: ", font, Brushes.Black, margin, customerHeight);

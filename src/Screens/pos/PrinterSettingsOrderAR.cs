@@ -45,13 +45,13 @@ namespace PosFastFood.Screens.pos
         /// </summary>
         PrinterSettingsOrderAR()
         {
-            bool val = true;
+            bool isArabic = true;
             if (Constants.LANGUAGE == "en")
             {
-                val = false;
+                isArabic = false;
             }
 
-            if (val)
+            if (isArabic)
             {
                 format.FormatFlags = StringFormatFlags.DirectionRightToLeft;
             }
@@ -74,8 +74,8 @@ namespace PosFastFood.Screens.pos
             string orderType = "",
             string deliveryName = "")
         {
-            float q1;
-            float q2;
+            float cashierLine;
+            float orderNoLine;
             // The logo is drawn only when a logo path is set and the file exists. Otherwise the
             // shop name is drawn as text.
             if (Enumerable.Count(DB.User.UserSession.getLogo()) > 0 && File.Exists(DB.User.UserSession.getLogo()))
@@ -122,10 +122,10 @@ namespace PosFastFood.Screens.pos
                 this.widthScreen - margin - fontDate.Width, margin + fontImage.Height, format);
             // addHeightLine is captured once and reused, so the cashier and driver texts share the
             // same line offset.
-            q1 = this.addHeightLine() ;
+            cashierLine = this.addHeightLine() ;
             e.Graphics.DrawString(helper.language.LanguageHelper.GetString("cashier") + " : ", font, Brushes.Black,
                 this.widthScreen - this.margin - this.fontCashierName.Width,
-                this.fontDate.Height + this.margin + fontImage.Height + q1);
+                this.fontDate.Height + this.margin + fontImage.Height + cashierLine);
             e.Graphics.DrawString(DB.User.UserSession.name, font, Brushes.Black,
                 this.widthScreen - this.margin * 2 - this.fontCashierName.Width * 2,
                 this.fontDate.Height + this.margin + fontImage.Height + this.fileHeader * (this.line - 1));
@@ -135,16 +135,16 @@ namespace PosFastFood.Screens.pos
             {
                 this.fontDeliveryName = e.Graphics.MeasureString(helper.language.LanguageHelper.GetString("delivery") + " : " + deliveryName, font);
                 e.Graphics.DrawString(helper.language.LanguageHelper.GetString("delivery") + " : " + deliveryName, font, Brushes.Black,
-                    0, this.fontDate.Height + margin + fontImage.Height + q1);
+                    0, this.fontDate.Height + margin + fontImage.Height + cashierLine);
             }
             // The order number and order type share the next line. The number is on the right and
             // the type is on the left at margin.
-            q2 = this.addHeightLine();
+            orderNoLine = this.addHeightLine();
             e.Graphics.DrawString(helper.language.LanguageHelper.GetString("order_no") +
                 " : " + orderNumber.ToString(), font, Brushes.Black,
                 this.widthScreen - this.margin - this.fontOrderNo.Width,
                 this.fontDate.Height + this.fontCashierName.Height + this.fontPhones.Height + this.margin + fontImage.Height
-                + q2);
+                + orderNoLine);
 
             // An empty order type leaves the left side of the order-number line blank.
             if (orderType != "")
@@ -153,7 +153,7 @@ namespace PosFastFood.Screens.pos
                     " : " + orderType, font, Brushes.Black,
                     0 + this.margin,
                     this.fontDate.Height + this.fontCashierName.Height + this.margin + fontImage.Height
-                    + q2);
+                    + orderNoLine);
             }
         }
 
