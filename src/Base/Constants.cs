@@ -105,7 +105,7 @@ namespace PosFastFood.Base
                 return helper.language.LanguageHelper.GetString("take_away_resturant");
             }
 
-            return helper.language.LanguageHelper.GetString("clothes"); ;
+            return helper.language.LanguageHelper.GetString("clothes");
         }
 
         /// <summary>

@@ -65,8 +65,7 @@ namespace PosFastFood.DB
         }
         public bool closeShift(int shiftId)
         {
-            DateTime time = DateTime.Parse(DateTime.Now.ToString());
-            string finishedAt = time.ToString("yyyy-MM-dd HH:mm:ss");
+            string finishedAt = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             string query = $"Update shifts set `finished_at` = '{finishedAt}' where id = '{shiftId.ToString()}'; update settings set shift_id = null; ";
             Console.WriteLine(query);
             if (DBConnection.executeCommand(query) != null)

@@ -141,7 +141,7 @@ namespace PosFastFood.Screens
                     resetInput();
                     resetSelected();
                     MessageBox.Show("الرقم ليس موجود");
-                    tb_phone.Text = tb_search.Text.Trim().ToString();
+                    tb_phone.Text = tb_search.Text.Trim();
                 }
             }
         }

@@ -34,11 +34,11 @@ namespace PosFastFood.barcode
                 chaine += (((10 - (somme % 10)) % 10)).ToString();
 
                 // Shared static holding the last 13-digit code, overwritten on every valid call.
-                Barcode13Digits = chaine.ToString();
+                Barcode13Digits = chaine;
 
                 // The first digit is written as-is; the second is always offset 65, giving 'A' to
                 // 'J'.
-                ean13 =  chaine.Substring(0, 1).ToString() + ((char)(65 + Convert.ToInt32(chaine.Substring(1, 1)))).ToString();
+                ean13 =  chaine.Substring(0, 1) + ((char)(65 + Convert.ToInt32(chaine.Substring(1, 1)))).ToString();
 
                 // The first digit selects, for positions 2 to 6, which offset each digit uses.
                 int firstChar = Convert.ToInt32(chaine.Substring(0, 1));

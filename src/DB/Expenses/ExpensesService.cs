@@ -29,7 +29,7 @@ namespace PosFastFood.DB.Expenses
                 "'" + cost.ToString(CultureInfo.InvariantCulture) + "'," +
                 "'" + type.ToString() + "' , " +
                 "'" + User.UserSession.shiftId.ToString() + 
-                "'); SELECT * from expenses where id = LAST_INSERT_ID()"); ;
+                "'); SELECT * from expenses where id = LAST_INSERT_ID()");
             // If the command or the read-back fails, the default model with id -1 is returned.
             if (r != null && r.Read())
             {

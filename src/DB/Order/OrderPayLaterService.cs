@@ -33,7 +33,7 @@ namespace PosFastFood.DB.Order
             // of open pay-later orders; the customer with the newest of them comes first.
             query += " group by customer_id order by MAX(orders.created_at) desc";
 
-            Console.WriteLine("=>>>>" + query.ToString());
+            Console.WriteLine("=>>>>" + query);
             MySqlDataReader rdr = DBConnection.executeCommand(query);
             if (rdr != null)
             {
@@ -84,7 +84,7 @@ namespace PosFastFood.DB.Order
                 " from orders LEFT JOIN pay_later_invoice_collect on orders.id = pay_later_invoice_collect.order_id " +
                 "where orders.order_type = '" + Constants.ORDER_TYPE_PAY_LATER.ToString() + "' and orders.order_status = '" + Constants.ORDER_STATUS_PAY_LATER.ToString() + "' and orders.customer_id = '" + customer_id.ToString() + "' group by orders.id ";
 
-            Console.WriteLine("payLater>" + query.ToString());
+            Console.WriteLine("payLater>" + query);
 
             MySqlDataReader rdr = DBConnection.executeCommand(query);
             if (rdr != null)
@@ -123,7 +123,7 @@ namespace PosFastFood.DB.Order
                 " from pay_later_invoice_collect " +
                 "where shift_id = '" + UserSession.shiftId + "' ";
 
-            Console.WriteLine("payLater>" + query.ToString());
+            Console.WriteLine("payLater>" + query);
 
             MySqlDataReader rdr = DBConnection.executeCommand(query);
             if (rdr != null)

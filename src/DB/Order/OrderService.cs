@@ -411,7 +411,7 @@ namespace PosFastFood.DB.Order
                 {
                     // product_price is read as a string and parsed, so the parse follows the
                     // current culture's number format.
-                    order.carts.Add(new Cart(int.Parse(rdr.GetInt32("product_id").ToString()),
+                    order.carts.Add(new Cart(rdr.GetInt32("product_id"),
                             rdr.GetString("name"),
                             double.Parse(rdr.GetString("product_price")),
                             rdr.GetDouble("discount"),

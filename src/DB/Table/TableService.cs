@@ -125,7 +125,6 @@ namespace PosFastFood.DB.Table
             MySqlDataReader mySqlDataReader = DBConnection.executeCommand(cmd);
             // The full SQL text goes to the console on every call.
             Console.WriteLine(cmd);
-            List<Cart> _carts = new List<Cart>();
             if (mySqlDataReader != null)
             {
                 while (mySqlDataReader.Read())
@@ -136,10 +135,10 @@ namespace PosFastFood.DB.Table
                     cart.orderId = mySqlDataReader.GetInt32("order_id");
                     cart.shiftOrderNo = mySqlDataReader.GetInt32("shift_order_no");
                     cart.cartId = mySqlDataReader.GetInt32("cartId");
-                    _carts.Add(cart);
+                    carts.Add(cart);
                 }
                 DBConnection.closeConnection();
-                return _carts;
+                return carts;
             }
             DBConnection.closeConnection();
             return carts;

@@ -36,7 +36,6 @@ namespace PosFastFood.DB.printer
         /// </summary>
         public bool updatePrinters(List<Printer> printers)
         {
-            List<Printer> _printers = new List<Printer>();
             String cmd = "delete from printers; ";
 
             if (printers.Count > 0)

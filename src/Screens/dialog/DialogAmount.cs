@@ -66,7 +66,7 @@ namespace PosFastFood.Screens.dialog
                 this.lbl_change.Text = "0";
             }
 
-            string delivered = this.tb_delivered.Text.ToString();
+            string delivered = this.tb_delivered.Text;
             if (helperForm.validNumberWithoutMessage(delivered))
             {
                 this.lbl_delivered.Text = delivered;

@@ -55,7 +55,7 @@ namespace PosFastFood.Screens.dialog
         private void btn_save_Click(object sender, EventArgs e)
         {
    
-            if (authService.checkAdminOrSupervisor(this.tb_password.Text.ToString()))
+            if (authService.checkAdminOrSupervisor(this.tb_password.Text))
             {
                 // The dialog is hidden before any follow-up screen opens, so it is no longer shown
                 // while that screen runs modally, and closed after it (a modal screen opened from a

@@ -46,7 +46,7 @@ namespace PosFastFood.Screens.dialog
         {
             if (helperForm.validNumber(this.tb_collect.Text))
             {
-                double price = double.Parse(this.tb_collect.Text.ToString());
+                double price = double.Parse(this.tb_collect.Text);
                 if (form is PayLaterDetailsScreen)
                 {
                     // The running total may not exceed the bill: with maxCollect 500 and 300
@@ -67,7 +67,7 @@ namespace PosFastFood.Screens.dialog
                 }
                 else if (form is PosScreen)
                 {
-                    (form as PosScreen).setDeposit(double.Parse(this.tb_collect.Text.ToString()));
+                    (form as PosScreen).setDeposit(price);
                     Close();
                 }
             }

@@ -36,11 +36,11 @@ namespace PosFastFood.Screens.dialog
             {
                 if (this.pos is PosScreen)
                 {
-                    (this.pos as PosScreen).setFastShipping(int.Parse(tb_shipping.Text.ToString()));
+                    (this.pos as PosScreen).setFastShipping(n);
                 }
                 else if (this.pos is PosBarCodeScreen)
                 {
-                    (this.pos as PosBarCodeScreen).setFastShipping(int.Parse(tb_shipping.Text.ToString()));
+                    (this.pos as PosBarCodeScreen).setFastShipping(n);
                 }
                 Close();
                 this.Dispose();

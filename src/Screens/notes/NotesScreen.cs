@@ -138,7 +138,7 @@ namespace PosFastFood.Screens.notes
             {
                 Boolean success = noteservice.updateNotes(
                     int.Parse(gv_notes.Rows[rowIndex].Cells[0].Value.ToString()),
-                    tb_name.Text.ToString(), tb_price.Text); ;
+                    tb_name.Text, tb_price.Text);
                 if (success)
                 {
                     gv_notes.Rows[rowIndex].Cells[1].Value = tb_name.Text;

@@ -228,11 +228,6 @@ namespace PosFastFood.Screens.pos
                 if (!string.IsNullOrEmpty(addressText))
                 {
 
-                    StringFormat f = new StringFormat();
-                    f.LineAlignment = StringAlignment.Near;
-                    f.Alignment = StringAlignment.Near;
-                    RectangleF rect = new RectangleF(margin, customerHeight, widthScreen - (margin * 2), fontCustomerAddress.Height);
-
                     customerHeight += addHeightLine() + fontCustomerAddress.Height;
 
 
@@ -372,7 +367,7 @@ namespace PosFastFood.Screens.pos
         {
             // Get the string
 
-            if (UserSession.footerText.ToString().Count() > 0)
+            if (UserSession.footerText.Count() > 0)
             {
 
                 var footer = UserSession.footerText;

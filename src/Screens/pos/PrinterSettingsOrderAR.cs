@@ -64,7 +64,7 @@ namespace PosFastFood.Screens.pos
             this.e = e;
             // The usable width excludes marginInvoice, and all right-aligned text is measured back
             // from this edge.
-            this.widthScreen = e.PageBounds.Width - marginInvoice; ;
+            this.widthScreen = e.PageBounds.Width - marginInvoice;
             this.heightScreen = e.PageBounds.Height;
         }
 
@@ -78,7 +78,7 @@ namespace PosFastFood.Screens.pos
             float orderNoLine;
             // The logo is drawn only when a logo path is set and the file exists. Otherwise the
             // shop name is drawn as text.
-            if (Enumerable.Count(DB.User.UserSession.getLogo()) > 0 && File.Exists(DB.User.UserSession.getLogo()))
+            if (DB.User.UserSession.getLogo().Count() > 0 && File.Exists(DB.User.UserSession.getLogo()))
             {
                 Bitmap image = new Bitmap(DB.User.UserSession.getLogo());
                 e.Graphics.DrawImage(image, new Rectangle(
@@ -151,7 +151,7 @@ namespace PosFastFood.Screens.pos
             {
                 e.Graphics.DrawString(helper.language.LanguageHelper.GetString("order_type") +
                     " : " + orderType, font, Brushes.Black,
-                    0 + this.margin,
+                    this.margin,
                     this.fontDate.Height + this.fontCashierName.Height + this.margin + fontImage.Height
                     + orderNoLine);
             }
@@ -222,13 +222,13 @@ namespace PosFastFood.Screens.pos
                 e.Graphics.DrawString(helper.language.LanguageHelper.GetString("name") +
                 " : " + customer.name, font, Brushes.Black,
                     this.widthScreen - this.margin - this.fontCustomerName.Width,
-                    this.customerHeight - 0
+                    this.customerHeight
                     + this.fontCustomerName.Height + addHeightLine());
 
                 e.Graphics.DrawString(helper.language.LanguageHelper.GetString("phone") +
                     " : " + customer.phone, font, Brushes.Black,
                     this.widthScreen - this.margin - this.fontCustomerPhone.Width,
-                    this.customerHeight - 0 +
+                    this.customerHeight +
                     this.fontCustomerName.Height + this.fontCustomerPhone.Height + addHeightLine());
 
                 // customerHeight advances only after name and phone are both drawn, because the
@@ -240,7 +240,7 @@ namespace PosFastFood.Screens.pos
                     e.Graphics.DrawString(helper.language.LanguageHelper.GetString("area") +
                       " : " + customer.area, font, Brushes.Black,
                         this.widthScreen - this.margin - this.fontCustomerArea.Width,
-                        this.customerHeight - 0 +
+                        this.customerHeight +
                         this.fontCustomerArea.Height + addHeightLine());
                     this.customerHeight += this.fontCustomerArea.Height;
                 }
@@ -250,7 +250,7 @@ namespace PosFastFood.Screens.pos
                     e.Graphics.DrawString(helper.language.LanguageHelper.GetString("street") +
                        " : " + customer.street, font, Brushes.Black,
                            this.widthScreen - this.margin - this.fontCustomerStreet.Width,
-                           this.customerHeight - 0 +
+                           this.customerHeight +
                            this.fontCustomerStreet.Height + addHeightLine());
                     this.customerHeight += this.fontCustomerStreet.Height;
                 }
@@ -270,21 +270,21 @@ namespace PosFastFood.Screens.pos
                     e.Graphics.DrawString(helper.language.LanguageHelper.GetString("building") +
                        " : " + customer.building, font, Brushes.Black,
                           this.widthScreen - this.margin - widthBuilding,
-                           this.customerHeight - 0 + this.fontCustomerBuildingNo.Height + addHeigth);
+                           this.customerHeight + this.fontCustomerBuildingNo.Height + addHeigth);
                 }
                 if (!string.IsNullOrEmpty(customer.floor))
                 {
                     e.Graphics.DrawString(helper.language.LanguageHelper.GetString("floor") +
                      " : " + customer.floor, font, Brushes.Black,
                         this.widthScreen - this.margin - widthFloor,
-                         this.customerHeight - 0 + this.fontCustomerFloor.Height + addHeigth);
+                         this.customerHeight + this.fontCustomerFloor.Height + addHeigth);
                 }
                 if (!string.IsNullOrEmpty(customer.flat))
                 {
                     e.Graphics.DrawString(helper.language.LanguageHelper.GetString("flat") +
                      " : " + customer.flat, font, Brushes.Black,
                         this.widthScreen - this.margin - widthFlat,
-                         this.customerHeight - 0 + this.fontCustomerFlat.Height + addHeigth);
+                         this.customerHeight + this.fontCustomerFlat.Height + addHeigth);
                 }
                 // This advances past the building/floor/flat line. It does so even when none of
                 // those fields was printed.
@@ -296,7 +296,7 @@ namespace PosFastFood.Screens.pos
                     e.Graphics.DrawString(helper.language.LanguageHelper.GetString("notes") +
                         " : " + customer.special_sign, font, Brushes.Black,
                         this.widthScreen - this.margin - this.fontCustomerNotes.Width,
-                        this.customerHeight - 0 +
+                        this.customerHeight +
                         this.fontCustomerNotes.Height);
                     this.customerHeight += this.fontCustomerNotes.Height;
                 }
@@ -379,7 +379,7 @@ namespace PosFastFood.Screens.pos
                 // space, so total must begin with a plain number, e.g. "50 " plus the currency.
                 // With a deposit of 20 it is rebuilt as "30" plus a space and Constants.CURRENCY.
                 // If the first token is not a number, double.Parse throws.
-                total = (double.Parse(total.Split(' ')[0]) - deposit).ToString() + " " + Constants.CURRENCY; ;
+                total = (double.Parse(total.Split(' ')[0]) - deposit).ToString() + " " + Constants.CURRENCY;
             }
             else
             {
@@ -480,7 +480,7 @@ namespace PosFastFood.Screens.pos
         /// </summary>
         private void addInvoiceFooter(float heightPosition)
         {
-            if (Enumerable.Count(DB.User.UserSession.footerText) > 0)
+            if (DB.User.UserSession.footerText.Count() > 0)
             {
                 string footer = DB.User.UserSession.footerText;
                 this.fontFooter = e.Graphics.MeasureString(footer, fontBold);
@@ -495,7 +495,7 @@ namespace PosFastFood.Screens.pos
 
             // The QR image is drawn only when a QR value is set and its preview image file exists.
             // Otherwise fontBarCode is not updated.
-            if (Enumerable.Count(DB.User.UserSession.qrcode) > 0 &&
+            if (DB.User.UserSession.qrcode.Count() > 0 &&
                 File.Exists(DB.User.UserSession.previewImage(
                 DB.User.UserSession.qrcode)))
             {

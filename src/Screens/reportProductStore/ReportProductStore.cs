@@ -145,9 +145,9 @@ namespace PosFastFood.Screens.reportProductStore
             }
             else
             {
-                Double price = Double.Parse(tb_price.Text.ToString());
-                Double whole_sale_price = Double.Parse(tb_wholesale_price.Text.ToString());
-                int qty = int.Parse(tb_store.Text.ToString());
+                Double price = Double.Parse(tb_price.Text);
+                Double whole_sale_price = Double.Parse(tb_wholesale_price.Text);
+                int qty = int.Parse(tb_store.Text);
                 if (productService.updateProduct(product.id, price, whole_sale_price, qty))
                 {
                     helperForm.successMessageSaved();
