@@ -188,7 +188,7 @@ namespace PosFastFood.Base
         /// </summary>
         public static string getWorkerLoan(int type)
         {
-            if (type == 1)
+            if (type == LOAN_TYPE)
             {
                 return helper.language.LanguageHelper.GetString("borrow");
             }

@@ -311,7 +311,7 @@ namespace PosFastFood.DB.Order
             List<Order> orders = new List<Order>();
             String query = "select " +
                 "orders.*,customers.name as customer_name,customers.phone,customers.flat,customers.floor,customers.building,customers.id as customer_id,customers.street,customers.shipping,customers.area,customers.special_sign from orders " +
-                "INNER JOIN customers where orders.order_type = 2 and orders.order_status = '" + Constants.ORDER_STATUS_DELIVERY + "' and orders.customer_id = customers.id ";
+                "INNER JOIN customers where orders.order_type = " + Constants.ORDER_TYPE_DELIVERY + " and orders.order_status = '" + Constants.ORDER_STATUS_DELIVERY + "' and orders.customer_id = customers.id ";
 
             query += "order by id desc ";
 

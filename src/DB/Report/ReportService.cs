@@ -74,7 +74,7 @@ namespace PosFastFood.DB.report
             string query = "SELECT orders.shift_id,order_products.product_id , order_products.notes , products.name , SUM(order_products.qty) as qty,SUM(orders.discount / (SELECT COUNT(*) FROM order_products line WHERE line.order_id = orders.id)) as discount ,SUM(order_products.product_price * order_products.qty) as product_price , SUM(order_products.product_price * order_products.qty) - SUM(order_products.product_wholesale_price * order_products.qty) as product_profit " +
                 "FROM orders join order_products ON orders.id = order_products.order_id "+
                 "JOIN products on order_products.product_id = products.id "+
-                "WHERE shift_id ='"+ shift_id +"' AND orders.order_status = 3  GROUP by orders.shift_id,order_products.product_id";
+                "WHERE shift_id ='"+ shift_id +"' AND orders.order_status = " + Constants.ORDER_STATUS_FINISH + "  GROUP by orders.shift_id,order_products.product_id";
             Console.WriteLine(query);
             MySqlDataReader mySqlDataReader = DBConnection.executeCommand(query);
             if(mySqlDataReader != null)
@@ -97,7 +97,7 @@ namespace PosFastFood.DB.report
             // Loans are taken from the same shift as the orders. Every
             // aggregate is NULL when there are no finished orders, hence the IsDBNull checks
             // below.
-            string cmd = "SELECT SUM(orders.tax) as tax,SUM(order_type = 3  AND order_status = 3) as tables_count , SUM(order_type = 1) as takeway_count, SUM(order_type = 2 AND order_status = 3) as delivery_count ,SUM(orders.service) as service, SUM(orders.shipping) as shipping, SUM(orders.discount) as discount , (SELECT SUM(worker_loans.cost) as loans FROM worker_loans WHERE shift_id = '"+ shift_id + "' and type = '"+Constants.LOAN_TYPE+"' and worker_loans.collected = 0) as loans FROM orders where shift_id = '"+ shift_id + "' and orders.order_status = '"+ Constants.ORDER_STATUS_FINISH+"'  ";
+            string cmd = "SELECT SUM(orders.tax) as tax,SUM(order_type = " + Constants.ORDER_TYPE_TABLE + "  AND order_status = " + Constants.ORDER_STATUS_FINISH + ") as tables_count , SUM(order_type = " + Constants.ORDER_TYPE_TAKE_AWAY + ") as takeway_count, SUM(order_type = " + Constants.ORDER_TYPE_DELIVERY + " AND order_status = " + Constants.ORDER_STATUS_FINISH + ") as delivery_count ,SUM(orders.service) as service, SUM(orders.shipping) as shipping, SUM(orders.discount) as discount , (SELECT SUM(worker_loans.cost) as loans FROM worker_loans WHERE shift_id = '"+ shift_id + "' and type = '"+Constants.LOAN_TYPE+"' and worker_loans.collected = 0) as loans FROM orders where shift_id = '"+ shift_id + "' and orders.order_status = '"+ Constants.ORDER_STATUS_FINISH+"'  ";
             Console.WriteLine(cmd);
             MySqlDataReader mySqlDataReader = DBConnection.executeCommand(cmd);
             if (mySqlDataReader != null)
@@ -299,7 +299,7 @@ namespace PosFastFood.DB.report
             List<DeliveryOrder> deliveryOrders = new List<DeliveryOrder>();
             // Filtering on orders columns in WHERE turns the LEFT JOIN into an inner join, so
             // couriers with no orders are absent.
-            String cmd = "SELECT users.name, users.id , SUM(orders.shipping) as shipping , COUNT(orders.id) as orders_count from users LEFT JOIN orders ON users.id = orders.delivery_id WHERE orders.shift_id = '"+ shiftId +"' and users.type = '"+Constants.USER_TYPE_DELIVERY+"' and orders.order_status = 3 GROUP BY users.name";
+            String cmd = "SELECT users.name, users.id , SUM(orders.shipping) as shipping , COUNT(orders.id) as orders_count from users LEFT JOIN orders ON users.id = orders.delivery_id WHERE orders.shift_id = '"+ shiftId +"' and users.type = '"+Constants.USER_TYPE_DELIVERY+"' and orders.order_status = " + Constants.ORDER_STATUS_FINISH + " GROUP BY users.name";
             Console.WriteLine(cmd);
             MySqlDataReader mySqlDataReader = DBConnection.executeCommand(cmd);
             if(mySqlDataReader != null)
@@ -320,7 +320,7 @@ namespace PosFastFood.DB.report
             PosFastFood.DB.Report.SystemCount systemCount = new PosFastFood.DB.Report.SystemCount();
             // Only active products of store type 2 with positive stock count toward the totals.
             // SUM over no rows gives NULL, which leaves both totals at 0.
-            MySqlDataReader mySqlDataReader = DBConnection.executeCommand("SELECT SUM(products.price * products.qty) as products_price , SUM(products.Wholesale_price * products.qty) as products_wholesale_price FROM products WHERE products.product_store_type = 2 AND products.qty > 0 AND active = 1;");
+            MySqlDataReader mySqlDataReader = DBConnection.executeCommand("SELECT SUM(products.price * products.qty) as products_price , SUM(products.Wholesale_price * products.qty) as products_wholesale_price FROM products WHERE products.product_store_type = " + Constants.PRODUCT_STORE_QTY + " AND products.qty > 0 AND active = 1;");
             if(mySqlDataReader != null)
             {
                 if(mySqlDataReader.Read())

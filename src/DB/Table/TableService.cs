@@ -120,7 +120,7 @@ namespace PosFastFood.DB.Table
             string cmd = "select orders.order_status,order_products.id as cartId,orders.shift_order_no,orders.id,orders.discount,orders.table_id,order_products.order_id,order_products.notes,order_products.created_at,order_products.product_price,order_products.product_id,order_products.qty,products.name from order_products "+
                 "join products on products.id = order_products.product_id "+
                 "join orders on orders.id = order_products.order_id "+
-                "where orders.table_id = "+ tableId +" AND orders.order_status = 1;";
+                "where orders.table_id = "+ tableId +" AND orders.order_status = " + Constants.ORDER_STATUS_CREATE + ";";
 
             MySqlDataReader mySqlDataReader = DBConnection.executeCommand(cmd);
             // The full SQL text goes to the console on every call.

@@ -207,7 +207,7 @@ namespace PosFastFood.Screens.pos
             {
                 String address = BuildFullAddress(customer);
                 string addressText = address;
-                if (Constants.LANGUAGE == "ar")
+                if (Constants.LANGUAGE == Constants.LANGUAGE_AR)
                 {
 
                     addressText = ConvertNumbersToArabic(address);
