@@ -66,27 +66,27 @@ namespace PosFastFood.Base
         /// CREATE, DELIVERY, FINISH, CANCEL and PAY_LATER map to labels; unknown codes give an
         /// empty string.
         /// </summary>
-        public static string getOrderStatus(int type)
+        public static string getOrderStatus(int status)
         {
-            if (type == ORDER_STATUS_CREATE)
+            if (status == ORDER_STATUS_CREATE)
             {
                 return helper.language.LanguageHelper.GetString("create");
             }
-            else if (type == ORDER_STATUS_DELIVERY)
+            else if (status == ORDER_STATUS_DELIVERY)
             {
                 // DELIVERY status shows the same "finished" label as FINISH.
                 return helper.language.LanguageHelper.GetString("finished");
 
             }
-            else if (type == ORDER_STATUS_FINISH)
+            else if (status == ORDER_STATUS_FINISH)
             {
                 return helper.language.LanguageHelper.GetString("finished");
             }
-            else if(type == ORDER_STATUS_CANCEL)
+            else if(status == ORDER_STATUS_CANCEL)
             {
                 return helper.language.LanguageHelper.GetString("canceled");
             }
-            else if (type == ORDER_STATUS_PAY_LATER)
+            else if (status == ORDER_STATUS_PAY_LATER)
             {
                 return helper.language.LanguageHelper.GetString("deposit");
             }

@@ -54,9 +54,9 @@ namespace PosFastFood.Base
             return true;
         }
 
-        public bool validData(List<ComboBox> textBoxes)
+        public bool validData(List<ComboBox> comboBoxes)
         {
-            foreach (ComboBox ctrl in textBoxes)
+            foreach (ComboBox ctrl in comboBoxes)
             {
                 if (ctrl.Text.Trim() == "")
                 {
