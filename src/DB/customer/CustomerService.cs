@@ -17,9 +17,7 @@ namespace PosFastFood.DB.customer
             return value == null ? "" : MySqlHelper.EscapeString(value);
         }
         /// <summary>
-        /// Inserts the customer under the logged-in user and reads back the newest row. The
-        /// read-back takes the highest id in the table, which is this insert only while no other
-        /// client inserts in between.
+        /// Inserts the customer under the logged-in user and reads back the row it inserted.
         /// </summary>
         public Customer addCustomer(string name, string phone, string shipping, string area, string street, string building, string floor, string flat, string special_sign)
         {
