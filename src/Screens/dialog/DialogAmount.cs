@@ -26,7 +26,6 @@ namespace PosFastFood.Screens.dialog
             helper.language.LanguageHelper.SetLanguage(this);
             InitializeComponent();
             this.lbl_cost.Text = totalOrder.ToString();
-            this.tb_delivered.KeyDown += tb_delivered_KeyDown;
         }
 
         private void tb_delivered_KeyPress(object sender, KeyPressEventArgs e)
